@@ -1,0 +1,44 @@
+using UnityEngine;
+
+[System.Serializable]
+public class block_simple_s : MonoBehaviour {
+    public float hp;
+    public GameObject block_ef1;
+    public GameObject block_ef2;
+    public GameObject block_ef3;
+    public GameObject bonus;
+    controller_s controller_s;
+	public block_simple_s()
+	{}
+	public void Start() 
+	{
+		this.controller_s = GameObject.Find("controller").GetComponent("controller_s") as controller_s;
+	}
+	public void FixedUpdate() 
+	{
+		// Break is handled in the physics step, so the effect and any bonus spawn once the damage
+		// has put hp at or below 0.
+		if (this.hp <= 0){
+			if (gameObject.name == "block1")
+				UnityEngine.Object.Instantiate(block_ef1.gameObject, transform.position, Quaternion.Euler(0, 0, 0));
+			if (gameObject.name == "block1_2")
+				UnityEngine.Object.Instantiate(block_ef2.gameObject, transform.position, Quaternion.Euler(0, 0, 0));
+			if (gameObject.name == "block1_3")
+				UnityEngine.Object.Instantiate(block_ef3.gameObject, transform.position, Quaternion.Euler(0, 0, 0));
+			// A bonus drops only after bonus_rel passes 1200, and the counter is reset so the next
+			// drop waits again.
+			if (this.controller_s.bonus_rel > 1200){
+				this.controller_s.bonus_rel = 0;
+				UnityEngine.Object.Instantiate(bonus.gameObject, transform.position, bonus.transform.rotation);
+			}
+	        UnityEngine.Object.Destroy(gameObject);
+		}
+	}
+	/// <summary>
+	/// Takes float damage; ball sends integer amounts through SendMessage.
+	/// </summary>
+	public void hp_down(float value) 
+	{
+		this.hp -= value;
+	}
+}

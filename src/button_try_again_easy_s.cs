@@ -1,0 +1,244 @@
+using System;
+using UnityEngine;
+using UnityScript;
+using UnityScript.Lang;
+
+[Serializable]
+public class button_try_again_easy_s : MonoBehaviour
+{
+	public Texture2D button_image;
+
+	[HideInInspector]
+	public float touch_x;
+
+	[HideInInspector]
+	public float touch_y;
+
+	[HideInInspector]
+	public float width;
+
+	[HideInInspector]
+	public float height;
+
+	[HideInInspector]
+	public float mask_width;
+
+	[HideInInspector]
+	public float mask_height;
+
+	[HideInInspector]
+	public float x;
+
+	[HideInInspector]
+	public float y;
+
+	[HideInInspector]
+	public float mask_x;
+
+	[HideInInspector]
+	public float mask_y;
+
+	private float scale;
+
+	private float test_x;
+
+	private float test_y;
+
+	private float test_width;
+
+	private float test_height;
+
+	private int time;
+
+	private int i;
+
+	private float mouse_x;
+
+	private float mouse_y;
+
+	private int activate;
+
+	private float alpha;
+
+	private int allow;
+
+	public Texture2D ef;
+
+	private float angle;
+
+	private float mus_enable;
+
+	public button_try_again_easy_s()
+	{
+		scale = 1.0f;
+	}
+
+	/// <summary>
+	/// The easy retry becomes active only after more than 2 losses in a row; otherwise it stays
+	/// dimmed.
+	/// </summary>
+	public virtual void Start()
+	{
+		mus_enable = UnityBuiltins.parseFloat(PlayerPrefs.GetString("music"));
+		x = Screen.width * 0.2660002f;
+		y = Screen.height * 0.6519987f;
+		width = Screen.width * 0.4760006f;
+		height = Screen.height * 0.2960002f;
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
+		// The mask equals the button rectangle here, so this recentring has no effect unless mask
+		// sizes are changed.
+		if(!((mask_width == width)))
+		{
+			float a = mask_width - width;
+			mask_x -= a / 2;
+		}
+		if(!((mask_height == height)))
+		{
+			float b = mask_height - height;
+			mask_y -= b / 2;
+		}
+		if(PlayerPrefs.GetInt("lose_count") > 2)
+		{
+			allow = 1;
+		}
+	}
+
+	public virtual void Update()
+	{
+		// Input is ignored for the first 5 frames, so a touch carried over from the previous
+		// screen does not press the button.
+		if(time < 5)
+		{
+			time++;
+		}
+		if(time == 5)
+		{
+			mouse_x = Input.mousePosition.x;
+			mouse_y = Screen.height - Input.mousePosition.y;
+			if(Input.touchCount > 0)
+			{
+				// Hit testing starts only after some touch has begun on this screen. Touch y is
+				// flipped to match GUI's top-left origin.
+				if(Input.GetTouch(0).phase == TouchPhase.Began)
+				{
+					activate = 1;
+				}
+			}
+			else
+			{
+				scale = 1.0f;
+			}
+			if(activate == 1)
+			{
+				i = 0;
+				for(; i < Input.touchCount; i++)
+				{
+					touch_x = Input.GetTouch(i).position.x;
+					touch_y = Screen.height - Input.GetTouch(i).position.y;
+					if(!((touch_x <= mask_x)))
+					{
+						if(!((touch_x >= mask_x + mask_width)))
+						{
+							if(!((touch_y <= mask_y)))
+							{
+								if(!((touch_y >= mask_y + mask_height)))
+								{
+									scale = 1.1f;
+									print("pressed");
+									if(Input.GetTouch(i).phase == TouchPhase.Began)
+									{
+										press();
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			// Mouse hover and click handling applies only on Windows player and editor builds.
+			if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+			{
+				if(!((Screen.height - Input.mousePosition.y <= y)))
+				{
+					if(!((Screen.height - Input.mousePosition.y >= y + height)))
+					{
+						if(!((Input.mousePosition.x <= x)))
+						{
+							if(!((Input.mousePosition.x >= x + width)))
+							{
+								scale = 1.05f;
+								if(Input.GetMouseButton(0))
+								{
+									scale = 1.1f;
+								}
+								if(Input.GetMouseButtonDown(0))
+								{
+									press();
+								}
+								return;
+							}
+						}
+					}
+				}
+				scale = 1.0f;
+			}
+		}
+	}
+
+	public virtual void FixedUpdate()
+	{
+		// An enabled button fades in to full alpha; a disabled one stops near 0.6.
+		if(allow == 1)
+		{
+			if(!((alpha >= 1)))
+			{
+				alpha += 0.03f;
+			}
+		}
+		else if(!((alpha >= 0.6f)))
+		{
+			alpha += 0.03f;
+		}
+		angle += 1.0f;
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.color = new Color(1.0f,1.0f,1.0f,alpha);
+		GUIUtility.ScaleAroundPivot(new Vector2(scale,scale),new Vector2(x + width / 2,y + height / 2));
+		GUI.DrawTexture(new Rect(x,y,width,height),button_image);
+		if(allow == 1)
+		{
+			GUI.color = new Color(1.0f,1.0f,1.0f,alpha / 2);
+			// A rotating, stretched glow at half alpha draws over the enabled button; angle
+			// advances 1 degree per physics step.
+			GUIUtility.ScaleAroundPivot(new Vector2(scale * 0.7f,scale * 1.7f),new Vector2(x + width / 2,y + height / 2));
+			GUIUtility.RotateAroundPivot(angle,new Vector2(x + width / 2,y + height / 2));
+			GUI.DrawTexture(new Rect(x,y,width,height),ef);
+		}
+		GUI.matrix = Matrix4x4.identity;
+	}
+
+	public virtual void press()
+	{
+		// Clears the loss streak, sets easy mode and reloads the current level. When disabled, the
+		// press only plays a sound if music is on.
+		if(allow == 1)
+		{
+			PlayerPrefs.SetInt("lose_count",0);
+			PlayerPrefs.SetString("easy","1");
+			Application.LoadLevel(Application.loadedLevel);
+		}
+		else if(mus_enable == 1.0f)
+		{
+			audio.Play();
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,199 @@
+using System;
+using UnityEngine;
+using UnityScript;
+
+[Serializable]
+public class button_try_again_s : MonoBehaviour
+{
+	public Texture2D button_image;
+
+	[HideInInspector]
+	public float touch_x;
+
+	[HideInInspector]
+	public float touch_y;
+
+	[HideInInspector]
+	public float width;
+
+	[HideInInspector]
+	public float height;
+
+	[HideInInspector]
+	public float mask_width;
+
+	[HideInInspector]
+	public float mask_height;
+
+	[HideInInspector]
+	public float x;
+
+	[HideInInspector]
+	public float y;
+
+	[HideInInspector]
+	public float mask_x;
+
+	[HideInInspector]
+	public float mask_y;
+
+	private float scale;
+
+	private float test_x;
+
+	private float test_y;
+
+	private float test_width;
+
+	private float test_height;
+
+	private int time;
+
+	private int i;
+
+	private float mouse_x;
+
+	private float mouse_y;
+
+	private int activate;
+
+	private float alpha;
+
+	public button_try_again_s()
+	{
+		scale = 1.0f;
+	}
+
+	/// <summary>
+	/// Same layout as the easy button, but higher on screen (30% from the top instead of 65%).
+	/// </summary>
+	public virtual void Start()
+	{
+		x = Screen.width * 0.2660002f;
+		y = Screen.height * 0.3000003f;
+		width = Screen.width * 0.4740006f;
+		height = Screen.height * 0.2960002f;
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
+		if(!((mask_width == width)))
+		{
+			float a = mask_width - width;
+			mask_x -= a / 2;
+		}
+		if(!((mask_height == height)))
+		{
+			float b = mask_height - height;
+			mask_y -= b / 2;
+		}
+	}
+
+	public virtual void FixedUpdate()
+	{
+		// Fades in by 0.03 per physics step, reaching full alpha after about 34 steps.
+		if(!((alpha >= 1)))
+		{
+			alpha += 0.03f;
+		}
+	}
+
+	public virtual void Update()
+	{
+		// Input is ignored for the first 5 frames, so a touch carried over from the previous
+		// screen does not press the button.
+		if(time < 5)
+		{
+			time++;
+		}
+		if(time == 5)
+		{
+			mouse_x = Input.mousePosition.x;
+			mouse_y = Screen.height - Input.mousePosition.y;
+			if(Input.touchCount > 0)
+			{
+				// Hit testing starts only after some touch has begun on this screen. Touch y is
+				// flipped to match GUI's top-left origin.
+				if(Input.GetTouch(0).phase == TouchPhase.Began)
+				{
+					activate = 1;
+				}
+			}
+			else
+			{
+				scale = 1.0f;
+			}
+			if(activate == 1)
+			{
+				i = 0;
+				for(; i < Input.touchCount; i++)
+				{
+					touch_x = Input.GetTouch(i).position.x;
+					touch_y = Screen.height - Input.GetTouch(i).position.y;
+					if(!((touch_x <= mask_x)))
+					{
+						if(!((touch_x >= mask_x + mask_width)))
+						{
+							if(!((touch_y <= mask_y)))
+							{
+								if(!((touch_y >= mask_y + mask_height)))
+								{
+									scale = 1.1f;
+									print("pressed");
+									if(Input.GetTouch(i).phase == TouchPhase.Began)
+									{
+										press();
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			// Mouse hover and click handling applies only on Windows player and editor builds.
+			if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+			{
+				if(!((Screen.height - Input.mousePosition.y <= y)))
+				{
+					if(!((Screen.height - Input.mousePosition.y >= y + height)))
+					{
+						if(!((Input.mousePosition.x <= x)))
+						{
+							if(!((Input.mousePosition.x >= x + width)))
+							{
+								scale = 1.05f;
+								if(Input.GetMouseButton(0))
+								{
+									scale = 1.1f;
+								}
+								if(Input.GetMouseButtonDown(0))
+								{
+									press();
+								}
+								return;
+							}
+						}
+					}
+				}
+				scale = 1.0f;
+			}
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.color = new Color(1.0f,1.0f,1.0f,alpha);
+		GUIUtility.ScaleAroundPivot(new Vector2(scale,scale),new Vector2(x + width / 2,y + height / 2));
+		GUI.DrawTexture(new Rect(x,y,width,height),button_image);
+	}
+
+	public virtual void press()
+	{
+		// A retry reloads the current level; the loss count is left as it is.
+		Application.LoadLevel(Application.loadedLevel);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang;
+
+/// <summary>
+/// Full-screen level select background drawn at depth 10, behind lower-depth GUI such as the
+/// loading screen.
+/// </summary>
+[Serializable]
+public class level_select_back_s : MonoBehaviour
+{
+	public Texture2D image;
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.depth = 10;
+		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), (Texture)image);
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public level_select_back_s()
+	{
+	}
+}
