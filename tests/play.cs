@@ -1,0 +1,79 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: the tests run one at a time, each from a fresh start.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class play
+{
+	// A fresh start on the menu, as the player starts, past the buttons' first 5 frames.
+	public static void menu()
+	{
+		game.start();
+		game.command("frames 5");
+	}
+
+	// Into the level select with this much saved progress; music on unless said.
+	public static void level_select(int level_clear, int last_completed, string music = "1")
+	{
+		menu();
+		PlayerPrefs.SetString("music", music);
+		PlayerPrefs.SetString("level_clear", level_clear.ToString());
+		PlayerPrefs.SetString("last_completed", last_completed.ToString());
+		game.command("click 400 250");
+		game.command("frames 5");
+	}
+
+	// Level N from the level select, its paddle and ball in place after 105 fixed steps.
+	public static void level(int n, string music = "0")
+	{
+		level_select(n, n, music);
+		game.command("click 400 200");
+		game.command("frames 105");
+	}
+
+	// The launch button is active 30 steps after it appears.
+	public static void launch()
+	{
+		game.command("frames 30");
+		game.command("click 400 200");
+	}
+
+	public static void run(params string[] commands)
+	{
+		foreach (string command in commands)
+			game.command(command);
+	}
+
+	public static bool said(string line)
+	{
+		return engine.lines.Contains(line);
+	}
+
+	public static bool drawn(string what)
+	{
+		return GUI.draws.Any(draw => draw.what == what);
+	}
+
+	public static T script<T>(string name) where T : Component
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	public static controller_s controller
+	{
+		get { return script<controller_s>("controller"); }
+	}
+
+	public static Vector3 at(string name)
+	{
+		return GameObject.Find(name).transform.position;
+	}
+
+	// No script failed along the way.
+	public static void no_errors()
+	{
+		Assert.DoesNotContain(engine.lines, line => line.StartsWith("error"));
+	}
+}
