@@ -104,7 +104,8 @@ public static class game
 		Input.touches = new Touch[0];
 	}
 
-	// key NAME[+NAME...] [N]: the keys held N frames (names may hold a space: "left shift").
+	// key NAME[+NAME...] [N]: the keys held N frames, then released a frame (names may hold a
+	// space: "left shift").
 	static void key(string[] words)
 	{
 		int count = 1;
@@ -118,5 +119,6 @@ public static class game
 			Input.keys.Add(name);
 		frames(count);
 		Input.keys.Clear();
+		frames(1);
 	}
 }
