@@ -40,6 +40,25 @@ static class play
 		game.command("click 400 200");
 	}
 
+	// Frames with the mouse where it brings the paddle to the ball's x plus offset, until done
+	// holds or the limit runs out; says whether it held.
+	public static bool steer(float offset, int limit, System.Func<bool> done)
+	{
+		for (int i = 0; i < limit; i++)
+		{
+			if (done())
+				return true;
+			GameObject ball = GameObject.Find("ball(Clone)");
+			if (ball != null)
+			{
+				Vector3 view = GameObject.Find("camera").camera.WorldToViewportPoint(ball.transform.position + new Vector3(offset, 0, 0));
+				Input.mousePosition = new Vector3(view.x * Screen.width, 100, 0);
+			}
+			game.frames(1);
+		}
+		return false;
+	}
+
 	public static void run(params string[] commands)
 	{
 		foreach (string command in commands)
