@@ -59,6 +59,18 @@ static class play
 		return false;
 	}
 
+	// Frames with the input as it is until done holds or the limit runs out.
+	public static bool until(int limit, System.Func<bool> done)
+	{
+		for (int i = 0; i < limit; i++)
+		{
+			if (done())
+				return true;
+			game.frames(1);
+		}
+		return false;
+	}
+
 	public static void run(params string[] commands)
 	{
 		foreach (string command in commands)
