@@ -406,6 +406,7 @@ public class level_tests
 		Assert.Equal(3, count("sound_star(Clone)"));
 		Assert.Equal(3, GUI.draws.Count(draw => draw.what == "star" && draw.place.y < 480));
 		play.run("frames 148");
+		Assert.Contains(GUI.draws, draw => draw.what == "black" && draw.alpha > 0.9f);
 		Assert.Equal("0", PlayerPrefs.GetString("star_level3"));
 		play.run("frames 1");
 		Assert.Equal("3", PlayerPrefs.GetString("star_level3"));
