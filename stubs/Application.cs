@@ -54,7 +54,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float timeScale { get; set; }
+		public static float timeScale { get; set; } = 1;
 
 		// One fixed step a frame.
 		public static float deltaTime { get { return 0.02f * timeScale; } }

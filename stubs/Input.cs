@@ -31,7 +31,7 @@ namespace UnityEngine
 		// Set by the player.
 		public static Vector3 mousePosition { get; set; }
 		public static bool mouse_held;
-		public static Touch[] touches { get; set; }
+		public static Touch[] touches { get; set; } = new Touch[0];
 		public static HashSet<string> keys = new HashSet<string>();
 
 		static bool mouse_held_before;
