@@ -160,8 +160,8 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in engine.objects)
-				if (go.in_scene && !go.destroyed && go.name == name)
+			foreach (GameObject go in engine.live())
+				if (go.name == name)
 					return go;
 			return null;
 		}
@@ -169,8 +169,8 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in engine.objects)
-				if (go.in_scene && !go.destroyed && go.tag == tag)
+			foreach (GameObject go in engine.live())
+				if (go.tag == tag)
 					found.Add(go);
 			return found.ToArray();
 		}
