@@ -6,27 +6,12 @@ using Random = UnityEngine.Random;
 
 public class bonus_tests
 {
-	static bool gone(string name)
-	{
-		return GameObject.Find(name) == null;
-	}
-
-	static int count(string name)
-	{
-		return engine.live().Count(go => go.name == name);
-	}
-
-	static float distance(Vector3 moved)
-	{
-		return (float)Math.Sqrt(moved.x * moved.x + moved.y * moved.y);
-	}
-
 	// How far the ball goes in the next fixed step.
 	static float ball_speed()
 	{
 		Vector3 before = play.at("ball(Clone)");
 		play.run("frames 1");
-		return distance(play.at("ball(Clone)") - before);
+		return play.distance(play.at("ball(Clone)") - before);
 	}
 
 	// A level with the ball launched and on its way up.
@@ -56,19 +41,6 @@ public class bonus_tests
 		play.controller.bonus_time = 100000;
 	}
 
-	static void set_hp(int hp)
-	{
-		foreach (GameObject block in GameObject.FindGameObjectsWithTag("tag_block"))
-		{
-			if (block.GetComponent<block_simple_s>() != null)
-				block.GetComponent<block_simple_s>().hp = hp;
-			if (block.GetComponent<block_gem_s>() != null)
-				block.GetComponent<block_gem_s>().hp = hp;
-			if (block.GetComponent<wooden_block_s>() != null)
-				block.GetComponent<wooden_block_s>().hp = hp;
-		}
-	}
-
 	// A block broken past the drop threshold, with the paddle held under the middle.
 	static void drop_bonus(string block)
 	{
@@ -88,7 +60,7 @@ public class bonus_tests
 		Assert.True(play.until(60, () =>
 		{
 			Random.seed = seed;
-			return gone("bonus(Clone)");
+			return play.gone("bonus(Clone)");
 		}));
 		Assert.Equal(index, play.controller.bonus_index);
 		Assert.Equal(index == 3 ? 800 : index == 8 ? 300 : 500, play.controller.bonus_time);
@@ -121,8 +93,8 @@ public class bonus_tests
 		Assert.True(label.transform.position.y > label_y);
 		Assert.True(label.renderer.material.color.a < 1);
 		play.run("frames 100");
-		Assert.True(gone("bonus_text(Clone)"));
-		Assert.True(gone("bonus_create_ef(Clone)"));
+		Assert.True(play.gone("bonus_text(Clone)"));
+		Assert.True(play.gone("bonus_create_ef(Clone)"));
 		play.no_errors();
 	}
 
@@ -135,7 +107,7 @@ public class bonus_tests
 		{
 			launched();
 			drop_bonus("block1_2");
-			Assert.True(play.until(60, () => gone("bonus(Clone)")));
+			Assert.True(play.until(60, () => play.gone("bonus(Clone)")));
 			seen[play.controller.bonus_index]++;
 		}
 		Assert.Equal(0, seen[0]);
@@ -152,7 +124,7 @@ public class bonus_tests
 		play.run("frames 82");
 		Assert.InRange(play.at("bonus(Clone)").y, -6.05f, -5.85f);
 		play.run("frames 15");
-		Assert.True(gone("bonus(Clone)"));
+		Assert.True(play.gone("bonus(Clone)"));
 		Assert.Equal(0, play.controller.bonus_index);
 	}
 
@@ -165,7 +137,7 @@ public class bonus_tests
 		GameObject[] balls = engine.live().Where(go => go.name == "bonus1_ball(Clone)").ToArray();
 		Assert.Equal(3, balls.Length);
 		ball_misses_blocks();
-		set_hp(10);
+		play.set_hp(10);
 		play.controller.bonus_time = 100000;
 		Assert.True(play.steer(0.2f, 3000, () =>
 		{
@@ -175,7 +147,7 @@ public class bonus_tests
 		}));
 		play.controller.bonus_time = 1;
 		play.run("frames 2");
-		Assert.Equal(0, count("bonus1_ball(Clone)"));
+		Assert.Equal(0, play.count("bonus1_ball(Clone)"));
 	}
 
 	[Fact]
@@ -186,7 +158,7 @@ public class bonus_tests
 		play.run("frames 1");
 		Assert.True(GameObject.Find("bonus2_ef1").particleEmitter.emit);
 		Assert.True(GameObject.Find("bonus2_ef3").renderer.enabled);
-		set_hp(10);
+		play.set_hp(10);
 		wooden_block_s wood = play.script<wooden_block_s>("wooden_block");
 		block_gem_s gem = play.script<block_gem_s>("block_gem");
 		Assert.True(play.steer(0.2f, 5000, () => wood.hp < 10 || gem.hp < 10));
@@ -222,7 +194,7 @@ public class bonus_tests
 		launched();
 		ball_misses_blocks();
 		set_bonus(4);
-		set_hp(10);
+		play.set_hp(10);
 		play.run("frames 1");
 		Assert.True(GameObject.Find("hammer_left").renderer.enabled);
 		for (int i = 0; i < 4; i++)
@@ -256,7 +228,7 @@ public class bonus_tests
 		Assert.Equal("4", text.text);
 		keep_ball(200);
 		Assert.Equal("0", text.text);
-		set_hp(10);
+		play.set_hp(10);
 		ball_misses_blocks();
 		keep_ball(49);
 		GameObject.Find("ball(Clone)").SendMessage("refresh_array");
@@ -279,7 +251,7 @@ public class bonus_tests
 		Vector3 before = play.at("ball(Clone)");
 		play.run("frames 1");
 		Vector3 moved = play.at("ball(Clone)") - before;
-		Assert.InRange(distance(moved), 0.0399f, 0.0402f);
+		Assert.InRange(play.distance(moved), 0.0399f, 0.0402f);
 		Assert.True(moved.y > 0);
 	}
 
@@ -291,12 +263,12 @@ public class bonus_tests
 		set_bonus(6);
 		play.run("mouse 400 100", "frames 9");
 		Assert.True(GameObject.Find("shot_ef1").renderer.enabled);
-		Assert.Equal(1, count("shot(Clone)"));
+		Assert.Equal(1, play.count("shot(Clone)"));
 		float y = play.at("shot(Clone)").y;
 		play.run("frames 1");
 		Assert.Equal(y + 0.1f, play.at("shot(Clone)").y, 3);
 		play.run("frames 8");
-		Assert.Equal(2, count("shot(Clone)"));
+		Assert.Equal(2, play.count("shot(Clone)"));
 		block_simple_s block = play.script<block_simple_s>("block1_2");
 		Assert.True(play.until(100, () => block.hp < 1));
 		Assert.Equal(0.5f, block.hp);
@@ -304,7 +276,7 @@ public class bonus_tests
 		keep_ball(100);
 		foreach (GameObject shot in engine.live().Where(go => go.name == "shot(Clone)"))
 			Assert.True(shot.transform.position.y <= 6.1f);
-		Assert.InRange(count("shot(Clone)"), 1, 8);
+		Assert.InRange(play.count("shot(Clone)"), 1, 8);
 		play.controller.bonus_time = 1;
 		play.run("frames 2");
 		Assert.False(GameObject.Find("shot_ef1").renderer.enabled);
@@ -335,7 +307,7 @@ public class bonus_tests
 		play.run("frames 20");
 		Assert.True(barrier.transform.position.y < 0);
 		play.run("frames 20");
-		Assert.True(gone("bonus7_barrier(Clone)"));
+		Assert.True(play.gone("bonus7_barrier(Clone)"));
 	}
 
 	[Fact]

@@ -6,29 +6,19 @@ using Xunit;
 
 public class level_tests
 {
-	static bool gone(string name)
-	{
-		return GameObject.Find(name) == null;
-	}
-
-	static int count(string name)
-	{
-		return engine.live().Count(go => go.name == name);
-	}
-
 	// The ball launched and the paddle kept on the far side from it until the ball is lost.
 	static void lose_ball()
 	{
 		play.launch();
 		string side = "mouse 0 100";
-		for (int i = 0; i < 3000 && !gone("ball(Clone)"); i++)
+		for (int i = 0; i < 3000 && !play.gone("ball(Clone)"); i++)
 		{
 			Vector3 ball = play.at("ball(Clone)");
 			if (ball.y > 1.5f)
 				side = ball.x > 0 ? "mouse 0 100" : "mouse 799 100";
 			play.run(side, "frames 1");
 		}
-		Assert.True(gone("ball(Clone)"));
+		Assert.True(play.gone("ball(Clone)"));
 	}
 
 	// No life left: the ball lost, and the lose text's 100 steps run.
@@ -36,22 +26,8 @@ public class level_tests
 	{
 		play.controller.life = 0;
 		lose_ball();
-		Assert.True(play.steer(0, 200, () => !gone("lose_text(Clone)")));
+		Assert.True(play.steer(0, 200, () => !play.gone("lose_text(Clone)")));
 		play.run("frames 106");
-	}
-
-	// Every block but the barrier broken.
-	static void clear_blocks()
-	{
-		foreach (GameObject block in GameObject.FindGameObjectsWithTag("tag_block"))
-		{
-			if (block.GetComponent<block_simple_s>() != null)
-				block.GetComponent<block_simple_s>().hp = 0;
-			if (block.GetComponent<block_gem_s>() != null)
-				block.GetComponent<block_gem_s>().hp = 0;
-			if (block.GetComponent<wooden_block_s>() != null)
-				block.GetComponent<wooden_block_s>().hp = 0;
-		}
 	}
 
 	[Fact]
@@ -65,7 +41,7 @@ public class level_tests
 		Assert.NotNull(GameObject.Find("go_text(Clone)"));
 		Assert.Contains(GUI.draws, draw => draw.what == "black" && draw.alpha > 0.9f);
 		play.run("frames 90");
-		Assert.True(gone("ball(Clone)"));
+		Assert.True(play.gone("ball(Clone)"));
 		Assert.Equal(3, play.controller.life);
 		play.run("frames 10");
 		Assert.NotNull(GameObject.Find("button_ball_start(Clone)"));
@@ -97,12 +73,12 @@ public class level_tests
 		play.run("click 400 200");
 		Assert.NotNull(GameObject.Find("button_ball_start(Clone)"));
 		play.launch();
-		Assert.True(gone("button_ball_start(Clone)"));
+		Assert.True(play.gone("button_ball_start(Clone)"));
 		Assert.Equal(301, play.controller.bonus_rel);
 		Vector3 before = play.at("ball(Clone)");
 		play.run("frames 1");
 		Vector3 moved = play.at("ball(Clone)") - before;
-		Assert.InRange(Math.Sqrt(moved.x * moved.x + moved.y * moved.y), 0.0599, 0.0603);
+		Assert.InRange(play.distance(moved), 0.0599f, 0.0603f);
 		Assert.True(moved.y > 0);
 	}
 
@@ -199,9 +175,9 @@ public class level_tests
 		play.controller.bonus_rel = 1190;
 		GameObject.Find("block1_2").SendMessage("hp_down", 1);
 		play.run("frames 1");
-		Assert.True(gone("block1_2"));
+		Assert.True(play.gone("block1_2"));
 		Assert.NotNull(GameObject.Find("block_ef2(Clone)"));
-		Assert.True(gone("bonus(Clone)"));
+		Assert.True(play.gone("bonus(Clone)"));
 		play.controller.bonus_rel = 1250;
 		GameObject.Find("block1_3").SendMessage("hp_down", 1);
 		play.run("frames 1");
@@ -218,16 +194,16 @@ public class level_tests
 		Renderer glass = GameObject.Find("glass").renderer;
 		gem.SendMessage("hp_down", 1);
 		Assert.Equal("gem_crack1", glass.material.mainTexture.name);
-		Assert.Equal(1, count("gem_ef1(Clone)"));
+		Assert.Equal(1, play.count("gem_ef1(Clone)"));
 		gem.SendMessage("hp_down", 1);
 		Assert.Equal("gem_crack2", glass.material.mainTexture.name);
 		gem.SendMessage("hp_down", 1);
 		play.run("frames 1");
-		Assert.True(gone("block_gem"));
+		Assert.True(play.gone("block_gem"));
 		Assert.NotNull(GameObject.Find("gem_ef2(Clone)"));
 		Assert.NotNull(GameObject.Find("sound_gem_break(Clone)"));
 		play.run("frames 52");
-		Assert.True(gone("sound_gem_break(Clone)"));
+		Assert.True(play.gone("sound_gem_break(Clone)"));
 	}
 
 	[Fact]
@@ -244,7 +220,7 @@ public class level_tests
 		play.controller.bonus_rel = 1150;
 		wood.SendMessage("hp_down", 1);
 		play.run("frames 1");
-		Assert.True(gone("wooden_block"));
+		Assert.True(play.gone("wooden_block"));
 		Assert.NotNull(GameObject.Find("end_ef(Clone)"));
 		Assert.NotNull(GameObject.Find("bonus(Clone)"));
 	}
@@ -256,17 +232,17 @@ public class level_tests
 		play.level(0);
 		lose_ball();
 		play.run("frames 1");
-		Assert.True(gone("platform"));
+		Assert.True(play.gone("platform"));
 		Assert.NotNull(GameObject.Find("platform_end"));
 		Assert.NotNull(GameObject.Find("platform_exp(Clone)"));
-		Assert.True(count("flare(Clone)") > 0);
+		Assert.True(play.count("flare(Clone)") > 0);
 		Vector3 piece = play.at("piece0");
 		play.run("frames 80");
 		Assert.NotEqual(piece.x, play.at("piece0").x);
 		Assert.True(play.at("piece0").y < piece.y);
 		play.run("frames 21");
-		Assert.True(gone("platform_end"));
-		Assert.Equal(0, count("flare(Clone)"));
+		Assert.True(play.gone("platform_end"));
+		Assert.Equal(0, play.count("flare(Clone)"));
 		play.run("frames 5");
 		Assert.NotNull(GameObject.Find("platform"));
 		Assert.NotNull(GameObject.Find("ball(Clone)"));
@@ -280,16 +256,16 @@ public class level_tests
 		play.level(0);
 		play.controller.life = 0;
 		lose_ball();
-		Assert.True(play.steer(0, 200, () => !gone("lose_text(Clone)")));
+		Assert.True(play.steer(0, 200, () => !play.gone("lose_text(Clone)")));
 		play.run("frames 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("lose_count"));
 		Assert.True(play.drawn("lose_text"));
 		play.run("frames 98");
-		Assert.True(gone("button_try_again(Clone)"));
+		Assert.True(play.gone("button_try_again(Clone)"));
 		play.run("frames 2");
 		Assert.NotNull(GameObject.Find("button_try_again(Clone)"));
 		Assert.NotNull(GameObject.Find("button_try_again_easy(Clone)"));
-		Assert.True(gone("platform"));
+		Assert.True(play.gone("platform"));
 		play.no_errors();
 	}
 
@@ -363,8 +339,8 @@ public class level_tests
 		play.launch();
 		play.run("click 40 40", "frames 5", "click 400 130");
 		Assert.Equal(1, Time.timeScale);
-		Assert.True(gone("button_menu(Clone)"));
-		Assert.True(gone("button_continue(Clone)"));
+		Assert.True(play.gone("button_menu(Clone)"));
+		Assert.True(play.gone("button_continue(Clone)"));
 		Assert.DoesNotContain(GUI.draws, draw => draw.what == "black");
 		Vector3 ball = play.at("ball(Clone)");
 		play.run("frames 1");
@@ -394,16 +370,16 @@ public class level_tests
 	public void with_only_barriers_left_the_level_is_done_with_3_stars_and_saved_at_step_350()
 	{
 		play.level(3, "1");
-		clear_blocks();
-		Assert.True(play.steer(0, 60, () => !gone("level_completed(Clone)")));
+		play.set_hp(0);
+		Assert.True(play.steer(0, 60, () => !play.gone("level_completed(Clone)")));
 		play.run("frames 1");
-		Assert.True(gone("platform"));
-		Assert.True(gone("ball(Clone)"));
+		Assert.True(play.gone("platform"));
+		Assert.True(play.gone("ball(Clone)"));
 		Assert.Equal(-100, play.at("arrow").x);
 		Assert.True(play.drawn("level_completed"));
 		Assert.Equal(1, PlayerPrefs.GetInt("was_completed"));
 		play.run("frames 200");
-		Assert.Equal(3, count("sound_star(Clone)"));
+		Assert.Equal(3, play.count("sound_star(Clone)"));
 		Assert.Equal(3, GUI.draws.Count(draw => draw.what == "star" && draw.place.y < 480));
 		play.run("frames 148");
 		Assert.Contains(GUI.draws, draw => draw.what == "black" && draw.alpha > 0.9f);
@@ -423,7 +399,7 @@ public class level_tests
 		play.level(5);
 		PlayerPrefs.SetString("level_clear", "9");
 		play.controller.life_down = 1;
-		clear_blocks();
+		play.set_hp(0);
 		play.run("frames 420");
 		Assert.Equal("2", PlayerPrefs.GetString("star_level5"));
 		Assert.Equal("6", PlayerPrefs.GetString("last_completed"));
@@ -436,7 +412,7 @@ public class level_tests
 	{
 		play.level(19);
 		play.controller.life_down = 2;
-		clear_blocks();
+		play.set_hp(0);
 		play.run("frames 420");
 		Assert.Equal("1", PlayerPrefs.GetString("star_level19"));
 		Assert.Equal("19", PlayerPrefs.GetString("last_completed"));

@@ -87,6 +87,36 @@ static class play
 		return GUI.draws.Any(draw => draw.what == what);
 	}
 
+	public static bool gone(string name)
+	{
+		return GameObject.Find(name) == null;
+	}
+
+	public static int count(string name)
+	{
+		return engine.live().Count(go => go.name == name);
+	}
+
+	// How far something moved in the plane.
+	public static float distance(Vector3 moved)
+	{
+		return (float)System.Math.Sqrt(moved.x * moved.x + moved.y * moved.y);
+	}
+
+	// Every block's hp, whatever its kind; the barrier has none.
+	public static void set_hp(int hp)
+	{
+		foreach (GameObject block in GameObject.FindGameObjectsWithTag("tag_block"))
+		{
+			if (block.GetComponent<block_simple_s>() != null)
+				block.GetComponent<block_simple_s>().hp = hp;
+			if (block.GetComponent<block_gem_s>() != null)
+				block.GetComponent<block_gem_s>().hp = hp;
+			if (block.GetComponent<wooden_block_s>() != null)
+				block.GetComponent<wooden_block_s>().hp = hp;
+		}
+	}
+
 	public static T script<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();
