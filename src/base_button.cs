@@ -45,13 +45,11 @@ public class base_button : MonoBehaviour
 	 
 	public virtual void Start()
 	{
-		// Width and height are still unset here, so x and y centre a zero-size box; the size is
-		// assigned below.
-		x=(Screen.width/2)-(width/2);
-		y=(Screen.height/2)-(height/2);
-		
 		width=Screen.width/5;
 		height=Screen.height/8;
+		
+		x=(Screen.width/2)-(width/2);
+		y=(Screen.height/2)-(height/2);
 		
 		mask_width=width;
 		mask_height=height;

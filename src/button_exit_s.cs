@@ -125,7 +125,7 @@ public void FixedUpdate(){
  // quitting.
  if(was_click>0) was_click++;
 
- if(was_click==80)Application.Quit();
+ if(was_click>=80)Application.Quit();
 }
 
 public void OnGUI() {

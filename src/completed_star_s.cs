@@ -66,7 +66,7 @@ public class completed_star_s : MonoBehaviour
 			step += 1;
 			if (step == 10)
 			{
-				if ((float)mus_enabled == (float)1)
+				if ((star_count > 0) && (float)mus_enabled == (float)1)
 				{
 					Instantiate(sound_star, Vector3.zero, Quaternion.Euler(((float)0), ((float)0), ((float)0)));
 				}

@@ -87,8 +87,8 @@ private int bonus_count;
 		if (this.mus_rel == 30){
 			this.mus_rel = 0;
 			if (!this.audio.isPlaying){
-				// Ceil(value*5)-1 picks from the first five clips; a value of 0.5 gives index 2.
-				this.audio.clip = this.mus[(int)(Mathf.Ceil(Random.value*5) - 1)];
+				// Ceil(value*5)-1 picks from the first five clips; a value of 0.5 gives index 2, and 0 gives 0.
+				this.audio.clip = this.mus[(int)Mathf.Max(Mathf.Ceil(Random.value*5) - 1, 0)];
 				this.audio.Play();
 			}
 		}

@@ -100,7 +100,7 @@ public GameObject sound_shot;
 	pos.x+= (this.mouse_x - this.pos_me)*this.sens;
 	this.transform.position = pos;
 	}
-	if (Application.platform == RuntimePlatform.Android)
+	if (Application.platform == RuntimePlatform.Android && Input.touchCount > 0)
 	{
 	this.pos_me = this.my_camera.camera.WorldToViewportPoint(this.transform.position).x;
 	this.mouse_x = Input.GetTouch(0).position.x/Screen.width;

@@ -146,6 +146,11 @@ namespace UnityEngine
 		{
 			return (float)System.Math.Ceiling(f);
 		}
+
+		public static float Max(float a, float b)
+		{
+			return System.Math.Max(a, b);
+		}
 	}
 
 	public static class Random

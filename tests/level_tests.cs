@@ -97,6 +97,13 @@ public class level_tests
 		Assert.True(play.steer(0.2f, 1000, () => play.at("camera").y > 2.5f));
 		Assert.InRange(play.at("arrow").y, play.at("camera").y - 1.2f, play.at("camera").y - 0.8f);
 		Assert.InRange(play.at("arrow").x - play.at("platform").x, -0.3f, 0.3f);
+		Application.platform = RuntimePlatform.Android;
+		float x = play.at("platform").x;
+		play.run("mouse 0 100", "frames 5");
+		play.no_errors();
+		Assert.Equal(x, play.at("platform").x);
+		play.run("tap 799 100");
+		Assert.True(play.at("platform").x > x);
 	}
 
 	[Fact]
