@@ -59,24 +59,24 @@ public class button_pause_s : MonoBehaviour
 		mask_y = y;
 		// Mask equals the drawn size here, so these offsets stay zero; a larger mask would grow
 		// the hit area evenly around the centre.
-		if ((float)mask_width != (float)width)
+		if (mask_width != width)
 		{
 			float a = mask_width - width;
 			mask_x -= a / 2;
 		}
-		if ((float)mask_height != (float)height)
+		if (mask_height != height)
 		{
 			float b = mask_height - height;
 			mask_y -= b / 2;
 		}
-		this.controller_s = (GameObject.Find("controller").GetComponent("controller_s") as controller_s);
+		this.controller_s = GameObject.Find("controller").GetComponent("controller_s") as controller_s;
 	}
 
 	public virtual void Update()
 	{
 		// Input is ignored while paused, so the button cannot be pressed again until time scale
 		// returns to exactly 1.
-		if ((float)Time.timeScale == (float)1)
+		if (Time.timeScale == 1)
 		{
 			// Input is skipped for the first five frames after start, so a touch that opened the
 			// scene does not press the button.
@@ -109,7 +109,7 @@ public class button_pause_s : MonoBehaviour
 						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						// Hit test is exclusive on all four edges; touch y is flipped so it shares
 						// the GUI's top-left origin.
-						if ((!(touch_x <= mask_x)) && (!(touch_x >= (mask_x + mask_width))) && (!(touch_y <= mask_y)) && (!(touch_y >= (mask_y + mask_height))))
+						if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 						{
 							scale = 1.1f;
 							print("pressed");
@@ -122,15 +122,15 @@ public class button_pause_s : MonoBehaviour
 				}
 				// Mouse hover and click are only handled on Windows builds and the editor; the
 				// early return keeps the hover scale from being reset below.
-				if ((Application.platform == RuntimePlatform.WindowsPlayer) || (Application.platform == RuntimePlatform.WindowsEditor))
+				if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
 				{
-					if ((!((Screen.height - Input.mousePosition.y) <= y)))
+					if (Screen.height - Input.mousePosition.y > y)
 					{
-						if ((!((Screen.height - Input.mousePosition.y) >= (y + height))))
+						if (Screen.height - Input.mousePosition.y < y + height)
 						{
-							if ((!(Input.mousePosition.x <= x)))
+							if (Input.mousePosition.x > x)
 							{
-								if ((!(Input.mousePosition.x >= (x + width))))
+								if (Input.mousePosition.x < x + width)
 								{
 									scale = 1.05f;
 									if (Input.GetMouseButton(0))
@@ -155,22 +155,22 @@ public class button_pause_s : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.depth = 10;
-		GUI.color = new Color((float)1, (float)1, (float)1, (float)1);
-		GUIUtility.ScaleAroundPivot((new Vector2((float)scale, (float)scale)), (new Vector2(x + (width / 2), y + (height / 2))));
-		GUI.DrawTexture(new Rect((float)x, (float)y, (float)width, (float)height), (Texture)button_image);
+		GUI.color = new Color(1, 1, 1, 1);
+		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2, y + height / 2));
+		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
 		// The overlay starts at the button origin, which is the screen corner here, so it covers
 		// the whole screen at half opacity.
-		if ((double)pause == (double)1)
+		if (pause == 1)
 		{
-			GUI.color = new Color((float)1, (float)1, (float)1, (float)0.5f);
-			GUI.DrawTexture(new Rect((float)x, (float)y, (float)Screen.width, (float)Screen.height), (Texture)black);
+			GUI.color = new Color(1, 1, 1, 0.5f);
+			GUI.DrawTexture(new Rect(x, y, Screen.width, Screen.height), black);
 		}
 	}
 
 	public virtual void press()
 	{
 		// After a loss, pausing makes no sense, so the button leaves to level select instead.
-		if ((float)this.controller_s.one_lose == (float)1)
+		if (this.controller_s.one_lose == 1)
 		{
 			Application.LoadLevel("level_select");
 		}
@@ -179,9 +179,9 @@ public class button_pause_s : MonoBehaviour
 			pause = 1;
 			// Time scale 0 also stops this button's own Update handling until something restores
 			// it to 1.
-			Time.timeScale = (float)0;
-			Instantiate(button_menu, Vector3.zero, Quaternion.Euler(((float)0), ((float)0), ((float)0)));
-			Instantiate(button_continue, Vector3.zero, Quaternion.Euler(((float)0), ((float)0), ((float)0)));
+			Time.timeScale = 0;
+			Instantiate(button_menu, Vector3.zero, Quaternion.Euler(0, 0, 0));
+			Instantiate(button_continue, Vector3.zero, Quaternion.Euler(0, 0, 0));
 		}
 	}
 

@@ -66,23 +66,23 @@ public class button_play_s : MonoBehaviour
 		mask_height = height;
 		mask_x = x;
 		mask_y = y;
-		if ((float)mask_width != (float)width)
+		if (mask_width != width)
 		{
 			float a = mask_width - width;
 			mask_x -= a / 2;
 		}
-		if ((float)mask_height != (float)height)
+		if (mask_height != height)
 		{
 			float b = mask_height - height;
 			mask_y -= b / 2;
 		}
 		// An empty level_clear means first launch; seeding "0" keeps the parse below from reading
 		// an empty string.
-		if ((PlayerPrefs.GetString("level_clear") == string.Empty))
+		if (PlayerPrefs.GetString("level_clear") == string.Empty)
 		{
 			PlayerPrefs.SetString("level_clear", "0");
 		}
-		level_clear = (float)UnityBuiltins.parseFloat(PlayerPrefs.GetString("level_clear"));
+		level_clear = UnityBuiltins.parseFloat(PlayerPrefs.GetString("level_clear"));
 	}
 
 	public virtual void FixedUpdate()
@@ -105,7 +105,7 @@ public class button_play_s : MonoBehaviour
 			{
 				touch_x = Input.GetTouch(i).position.x;
 				touch_y = Screen.height - Input.GetTouch(i).position.y;
-				if ((!(touch_x <= mask_x)) && (!(touch_x >= (mask_x + mask_width))) && (!(touch_y <= mask_y)) && (!(touch_y >= (mask_y + mask_height))))
+				if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 				{
 					if (Input.GetTouch(i).phase == TouchPhase.Began)
 					{
@@ -116,21 +116,21 @@ public class button_play_s : MonoBehaviour
 					// A tap needs release within 20 fixed steps and movement under a quarter of
 					// the button width on both axes, so scrolling the level list does not start a
 					// level.
-					if (((Input.GetTouch(i).phase == TouchPhase.Ended) && (touch_time < 20)) && ((!(Mathf.Abs(x_on_began - touch_x) >= (width / 4))) && (!(Mathf.Abs(y_on_began - touch_y) >= (width / 4)))))
+					if (Input.GetTouch(i).phase == TouchPhase.Ended && touch_time < 20 && Mathf.Abs(x_on_began - touch_x) < width / 4 && Mathf.Abs(y_on_began - touch_y) < width / 4)
 					{
 						press();
 					}
 				}
 			}
-			if ((Application.platform == RuntimePlatform.WindowsPlayer) || (Application.platform == RuntimePlatform.WindowsEditor))
+			if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				if ((!((Screen.height - Input.mousePosition.y) <= y)))
+				if (Screen.height - Input.mousePosition.y > y)
 				{
-					if ((!((Screen.height - Input.mousePosition.y) >= (y + height))))
+					if (Screen.height - Input.mousePosition.y < y + height)
 					{
-						if ((!(Input.mousePosition.x <= x)))
+						if (Input.mousePosition.x > x)
 						{
-							if ((!(Input.mousePosition.x >= (x + width))))
+							if (Input.mousePosition.x < x + width)
 							{
 								scale = 1.05f;
 								if (Input.GetMouseButton(0))
@@ -167,10 +167,10 @@ public class button_play_s : MonoBehaviour
 	{
 		// Depth 0 draws the loading screen above the depth-10 background.
 		GUI.depth = 0;
-		if ((double)loading == (double)1)
+		if (loading == 1)
 		{
-			GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), (Texture)back_image);
-			GUI.DrawTexture(new Rect((float)loading_x, (float)loading_y, (float)loading_width, (float)loading_height), (Texture)loading_text);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), back_image);
+			GUI.DrawTexture(new Rect(loading_x, loading_y, loading_width, loading_height), loading_text);
 		}
 	}
 

@@ -50,12 +50,12 @@ public class button_return_s : MonoBehaviour
 		mask_height = height;
 		mask_x = x;
 		mask_y = y;
-		if ((float)mask_width != (float)width)
+		if (mask_width != width)
 		{
 			float a = mask_width - width;
 			mask_x -= a / 2;
 		}
-		if ((float)mask_height != (float)height)
+		if (mask_height != height)
 		{
 			float b = mask_height - height;
 			mask_y -= b / 2;
@@ -95,7 +95,7 @@ public class button_return_s : MonoBehaviour
 					touch_y = Screen.height - Input.GetTouch(i).position.y;
 					// Exclusive hit test against the mask rectangle, with touch y flipped to GUI
 					// coordinates.
-					if ((!(touch_x <= mask_x)) && (!(touch_x >= (mask_x + mask_width))) && (!(touch_y <= mask_y)) && (!(touch_y >= (mask_y + mask_height))))
+					if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 					{
 						scale = 1.1f;
 						print("pressed");
@@ -109,15 +109,15 @@ public class button_return_s : MonoBehaviour
 			}
 			// Mouse input is handled only on Windows and the editor; the return skips the scale
 			// reset while hovering.
-			if ((Application.platform == RuntimePlatform.WindowsPlayer) || (Application.platform == RuntimePlatform.WindowsEditor))
+			if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				if ((!((Screen.height - Input.mousePosition.y) <= y)))
+				if (Screen.height - Input.mousePosition.y > y)
 				{
-					if ((!((Screen.height - Input.mousePosition.y) >= (y + height))))
+					if (Screen.height - Input.mousePosition.y < y + height)
 					{
-						if ((!(Input.mousePosition.x <= x)))
+						if (Input.mousePosition.x > x)
 						{
-							if ((!(Input.mousePosition.x >= (x + width))))
+							if (Input.mousePosition.x < x + width)
 							{
 								scale = 1.05f;
 								if (Input.GetMouseButton(0))
@@ -140,8 +140,8 @@ public class button_return_s : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUIUtility.ScaleAroundPivot((new Vector2((float)scale, (float)scale)), (new Vector2(x + (width / 2), y + (height / 2))));
-		GUI.DrawTexture(new Rect((float)x, (float)y, (float)width, (float)height), (Texture)button_image);
+		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2, y + height / 2));
+		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
 	}
 
 	public virtual void press()

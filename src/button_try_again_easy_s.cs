@@ -90,12 +90,12 @@ public class button_try_again_easy_s : MonoBehaviour
 		mask_y = y;
 		// The mask equals the button rectangle here, so this recentring has no effect unless mask
 		// sizes are changed.
-		if(!((mask_width == width)))
+		if(mask_width != width)
 		{
 			float a = mask_width - width;
 			mask_x -= a / 2;
 		}
-		if(!((mask_height == height)))
+		if(mask_height != height)
 		{
 			float b = mask_height - height;
 			mask_y -= b / 2;
@@ -138,13 +138,13 @@ public class button_try_again_easy_s : MonoBehaviour
 				{
 					touch_x = Input.GetTouch(i).position.x;
 					touch_y = Screen.height - Input.GetTouch(i).position.y;
-					if(!((touch_x <= mask_x)))
+					if(touch_x > mask_x)
 					{
-						if(!((touch_x >= mask_x + mask_width)))
+						if(touch_x < mask_x + mask_width)
 						{
-							if(!((touch_y <= mask_y)))
+							if(touch_y > mask_y)
 							{
-								if(!((touch_y >= mask_y + mask_height)))
+								if(touch_y < mask_y + mask_height)
 								{
 									scale = 1.1f;
 									print("pressed");
@@ -161,13 +161,13 @@ public class button_try_again_easy_s : MonoBehaviour
 			// Mouse hover and click handling applies only on Windows player and editor builds.
 			if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				if(!((Screen.height - Input.mousePosition.y <= y)))
+				if(Screen.height - Input.mousePosition.y > y)
 				{
-					if(!((Screen.height - Input.mousePosition.y >= y + height)))
+					if(Screen.height - Input.mousePosition.y < y + height)
 					{
-						if(!((Input.mousePosition.x <= x)))
+						if(Input.mousePosition.x > x)
 						{
-							if(!((Input.mousePosition.x >= x + width)))
+							if(Input.mousePosition.x < x + width)
 							{
 								scale = 1.05f;
 								if(Input.GetMouseButton(0))
@@ -193,12 +193,12 @@ public class button_try_again_easy_s : MonoBehaviour
 		// An enabled button fades in to full alpha; a disabled one stops near 0.6.
 		if(allow == 1)
 		{
-			if(!((alpha >= 1)))
+			if(alpha < 1)
 			{
 				alpha += 0.03f;
 			}
 		}
-		else if(!((alpha >= 0.6f)))
+		else if(alpha < 0.6f)
 		{
 			alpha += 0.03f;
 		}

@@ -35,7 +35,7 @@ public class completed_star_s : MonoBehaviour
 	public virtual void Start()
 	{
 		// Sounds play only when the saved music setting parses to exactly 1.
-		mus_enabled = (float)UnityBuiltins.parseFloat(PlayerPrefs.GetString("music"));
+		mus_enabled = UnityBuiltins.parseFloat(PlayerPrefs.GetString("music"));
 		// Width and height are still 0 here, so the stars start just off the screen edges rather
 		// than a full star size away.
 		star1_x = -width;
@@ -66,34 +66,34 @@ public class completed_star_s : MonoBehaviour
 			step += 1;
 			if (step == 10)
 			{
-				if ((star_count > 0) && (float)mus_enabled == (float)1)
+				if (star_count > 0 && mus_enabled == 1)
 				{
-					Instantiate(sound_star, Vector3.zero, Quaternion.Euler(((float)0), ((float)0), ((float)0)));
+					Instantiate(sound_star, Vector3.zero, Quaternion.Euler(0, 0, 0));
 				}
 			}
 			if (step == 50)
 			{
-				if ((star_count > 1))
+				if (star_count > 1)
 				{
-					if ((float)mus_enabled == (float)1)
+					if (mus_enabled == 1)
 					{
-						Instantiate(sound_star, Vector3.zero, Quaternion.Euler(((float)0), ((float)0), ((float)0)));
+						Instantiate(sound_star, Vector3.zero, Quaternion.Euler(0, 0, 0));
 					}
 				}
 			}
 			if (step == 90)
 			{
-				if ((star_count > 2))
+				if (star_count > 2)
 				{
-					if ((float)mus_enabled == (float)1)
+					if (mus_enabled == 1)
 					{
-						Instantiate(sound_star, Vector3.zero, Quaternion.Euler(((float)0), ((float)0), ((float)0)));
+						Instantiate(sound_star, Vector3.zero, Quaternion.Euler(0, 0, 0));
 					}
 				}
 			}
 			if (step > 10)
 			{
-				if ((star_count > 0))
+				if (star_count > 0)
 				{
 					// Each step closes a tenth of the remaining gap, an ease-out: from 100 units
 					// away, 90 remain after one step and about 35 after ten.
@@ -103,7 +103,7 @@ public class completed_star_s : MonoBehaviour
 			}
 			if (step > 50)
 			{
-				if ((star_count > 1))
+				if (star_count > 1)
 				{
 					// With two stars, they spread half a star width either side of centre; the
 					// step cap leaves the targets for the third star to reset.
@@ -118,7 +118,7 @@ public class completed_star_s : MonoBehaviour
 			}
 			if (step > 90)
 			{
-				if ((star_count > 2))
+				if (star_count > 2)
 				{
 					// With three stars, they end one star width apart, centred.
 					star1_target_x = star_target_x - width;
@@ -133,9 +133,9 @@ public class completed_star_s : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUI.DrawTexture((new Rect((float)star1_x, (float)star1_y, (float)width, (float)height)), (Texture)star_image);
-		GUI.DrawTexture((new Rect((float)star2_x, (float)star2_y, (float)width, (float)height)), (Texture)star_image);
-		GUI.DrawTexture((new Rect((float)star3_x, (float)star3_y, (float)width, (float)height)), (Texture)star_image);
+		GUI.DrawTexture(new Rect(star1_x, star1_y, width, height), star_image);
+		GUI.DrawTexture(new Rect(star2_x, star2_y, width, height), star_image);
+		GUI.DrawTexture(new Rect(star3_x, star3_y, width, height), star_image);
 	}
 
 	/// <summary>

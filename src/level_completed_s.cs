@@ -36,27 +36,27 @@ public class level_completed_s : MonoBehaviour
 	public virtual void Start()
 	{
 		PlayerPrefs.SetInt("was_completed", 1);
-		mus_enabled = (float)UnityBuiltins.parseFloat(PlayerPrefs.GetString("music"));
-		if ((float)mus_enabled == (float)1)
+		mus_enabled = UnityBuiltins.parseFloat(PlayerPrefs.GetString("music"));
+		if (mus_enabled == 1)
 		{
-			Instantiate(sound_complete, Vector3.zero, Quaternion.Euler(((float)0), ((float)0), ((float)0)));
+			Instantiate(sound_complete, Vector3.zero, Quaternion.Euler(0, 0, 0));
 		}
-		this.controller_s = (GameObject.Find("controller").GetComponent("controller_s") as controller_s);
+		this.controller_s = GameObject.Find("controller").GetComponent("controller_s") as controller_s;
 		// Level 19 is the highest unlocked target, so completing it does not point past the last
 		// level.
 		next_level = this.controller_s.curr_level + 1;
-		if ((double)next_level == (double)20)
+		if (next_level == 20)
 		{
 			next_level = 19;
 		}
 		print(next_level);
 		// Stars by lives lost: 0 gives 3, 1 gives 2, more gives 1; a negative count leaves
 		// star_count at 0.
-		if ((double)this.controller_s.life_down == (double)0)
+		if (this.controller_s.life_down == 0)
 		{
 			star_count = 3;
 		}
-		if ((double)this.controller_s.life_down == (double)1)
+		if (this.controller_s.life_down == 1)
 		{
 			star_count = 2;
 		}
@@ -69,17 +69,17 @@ public class level_completed_s : MonoBehaviour
 		width = Screen.width * 0.8259965f;
 		height = Screen.height * 0.1299999f;
 		my_camera = GameObject.Find("camera");
-		Instantiate(final_exp, my_camera.transform.position + (new Vector3(1, 1, 0)), final_exp.transform.rotation);
-		((GameObject)Instantiate(completed_star, Vector3.zero, Quaternion.Euler(((float)0), ((float)0), ((float)0)))).SendMessage("set_count", star_count);
+		Instantiate(final_exp, my_camera.transform.position + new Vector3(1, 1, 0), final_exp.transform.rotation);
+		((GameObject)Instantiate(completed_star, Vector3.zero, Quaternion.Euler(0, 0, 0))).SendMessage("set_count", star_count);
 	}
 
 	public virtual void FixedUpdate()
 	{
-		if (!((float)scale >= (float)1))
+		if (scale < 1)
 		{
 			scale += 0.01f;
 		}
-		if (!(alpha >= 1))
+		if (alpha < 1)
 		{
 			alpha += 0.01f;
 		}
@@ -94,8 +94,8 @@ public class level_completed_s : MonoBehaviour
 		{
 			// curr_level comes only from set_level; without that call the stars are stored under
 			// level 0.
-			PlayerPrefs.SetString(("star_level" + curr_level.ToString()), star_count.ToString());
-			float a = (float)UnityBuiltins.parseFloat(PlayerPrefs.GetString("level_clear"));
+			PlayerPrefs.SetString("star_level" + curr_level.ToString(), star_count.ToString());
+			float a = UnityBuiltins.parseFloat(PlayerPrefs.GetString("level_clear"));
 			PlayerPrefs.SetString("last_completed", next_level.ToString());
 			// Unlocked progress only ever grows; replaying an earlier level does not lower
 			// level_clear.
@@ -104,7 +104,7 @@ public class level_completed_s : MonoBehaviour
 				PlayerPrefs.SetString("level_clear", next_level.ToString());
 			}
 			// Reaching level 6 routes once through the rate-me scene instead of level select.
-			if ((float)next_level == (float)6)
+			if (next_level == 6)
 			{
 				Application.LoadLevel("scene_rateme");
 			}
@@ -118,12 +118,12 @@ public class level_completed_s : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.color = new Color(1, 1, 1, alpha);
-		GUIUtility.ScaleAroundPivot((new Vector2((float)scale, (float)scale)), (new Vector2(x + (width / 2), y + (height / 2))));
-		GUI.DrawTexture(new Rect((float)x, (float)y, (float)width, (float)height), (Texture)button_image);
+		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2, y + height / 2));
+		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
 		if (step > 200)
 		{
 			GUI.color = new Color(1, 1, 1, black_alpha);
-			GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), (Texture)black);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), black);
 		}
 	}
 

@@ -22,7 +22,7 @@ public class level_select_back_s : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.depth = 10;
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), (Texture)image);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), image);
 	}
 
 	public virtual void Main()

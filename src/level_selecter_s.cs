@@ -155,7 +155,7 @@ public class level_selecter_s : MonoBehaviour
 			PlayerPrefs.SetInt("was_completed",0);
 			// Shows an ad on about half of the returns after a completed level. The flag is
 			// cleared first, so that return cannot show it again.
-			if(!((UnityEngine.Random.value <= 0.5f)))
+			if(UnityEngine.Random.value > 0.5f)
 			{
 				AdBuddizBinding.ShowAd();
 			}
@@ -179,7 +179,7 @@ public class level_selecter_s : MonoBehaviour
 		for(; a < c; a++)
 		{
 			// Touches in the bottom seventh of the screen are ignored for swiping.
-			if(!((b[a].position.y <= Screen.height / 7)))
+			if(b[a].position.y > Screen.height / 7)
 			{
 				ua = b[a];
 				if(ua.phase == TouchPhase.Began)
@@ -190,19 +190,19 @@ public class level_selecter_s : MonoBehaviour
 				// moves at most one card until the slide finishes and touch_x is re-armed.
 				if(ua.phase == TouchPhase.Moved && touch_x != 0)
 				{
-					if(!((touch_x >= ua.position.x)))
+					if(touch_x < ua.position.x)
 					{
 						// A drag of more than 10 pixels to the right moves back one level, and a
 						// drag to the left moves forward one.
-						if(!((ua.position.x - touch_x <= 10)) && current_mission > 0)
+						if(ua.position.x - touch_x > 10 && current_mission > 0)
 						{
 							current_mission--;
 							touch_x = 0f;
 						}
 					}
-					if(!((touch_x <= ua.position.x)))
+					if(touch_x > ua.position.x)
 					{
-						if(!((touch_x - ua.position.x <= 10)) && current_mission < all_mission_image.Length - 1)
+						if(touch_x - ua.position.x > 10 && current_mission < all_mission_image.Length - 1)
 						{
 							current_mission++;
 							touch_x = 0f;
@@ -220,10 +220,10 @@ public class level_selecter_s : MonoBehaviour
 		UnityEngine.Touch[] g;
 		int h;
 		// Slides drawed_x toward start_x by 25.3 pixels per frame, snapping to it when it passes.
-		if(!((drawed_x >= start_x)))
+		if(drawed_x < start_x)
 		{
 			drawed_x += 25.3f;
-			if(!((drawed_x <= start_x)))
+			if(drawed_x > start_x)
 			{
 				// When the strip lands, the finger's current x becomes the new swipe origin, so a
 				// held finger can swipe again.
@@ -241,7 +241,7 @@ public class level_selecter_s : MonoBehaviour
 		else
 		{
 			drawed_x -= 25.3f;
-			if(!((drawed_x >= start_x)))
+			if(drawed_x < start_x)
 			{
 				drawed_x = start_x;
 				UnityEngine.Touch wb;
@@ -288,12 +288,12 @@ public class level_selecter_s : MonoBehaviour
 			{
 				// The selected card grows to about 1.1 and the others shrink to about 0.9, by 0.01
 				// each frame.
-				if(!((scale[i] >= 1.1f)))
+				if(scale[i] < 1.1f)
 				{
 					scale[i] += 0.01f;
 				}
 			}
-			else if(!((scale[i] <= 0.9f)))
+			else if(scale[i] > 0.9f)
 			{
 				scale[i] -= 0.01f;
 			}
@@ -316,7 +316,7 @@ public class level_selecter_s : MonoBehaviour
 				}
 			}
 			// Levels above level_clear get a lock icon; level_clear itself is still playable.
-			if(!((UnityBuiltins.parseFloat(now_clear) >= i)))
+			if(!(UnityBuiltins.parseFloat(now_clear) >= i))
 			{
 				GUI.DrawTexture(new Rect(
 					a + mission_image_width / 2 - blocked_width / 2,

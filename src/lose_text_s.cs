@@ -62,18 +62,18 @@ public class lose_text_s : MonoBehaviour
 	{
 		// Removes the defeat text once the count of tag_block objects equals the controller's
 		// barrier_count.
-		if(((UnityEngine.GameObject[])GameObject.FindGameObjectsWithTag("tag_block")).Length == controller_s.barrier_count)
+		if(GameObject.FindGameObjectsWithTag("tag_block").Length == controller_s.barrier_count)
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}
 		alpha += 0.01f;
-		if(!((scale >= 1.0f)))
+		if(scale < 1.0f)
 		{
 			scale += 0.01f;
 		}
 		step++;
 		// At step 60 an ad shows about half the time; at step 100 both retry buttons spawn.
-		if(step == 60 && !((UnityEngine.Random.value <= 0.5f)))
+		if(step == 60 && UnityEngine.Random.value > 0.5f)
 		{
 			AdBuddizBinding.ShowAd();
 		}

@@ -72,12 +72,12 @@ public class rateme_continue_s : MonoBehaviour
 		mask_height = height;
 		mask_x = x;
 		mask_y = y;
-		if(!((mask_width == width)))
+		if(mask_width != width)
 		{
 			float a = mask_width - width;
 			mask_x -= a / 2;
 		}
-		if(!((mask_height == height)))
+		if(mask_height != height)
 		{
 			float b = mask_height - height;
 			mask_y -= b / 2;
@@ -116,13 +116,13 @@ public class rateme_continue_s : MonoBehaviour
 				{
 					touch_x = Input.GetTouch(i).position.x;
 					touch_y = Screen.height - Input.GetTouch(i).position.y;
-					if(!((touch_x <= mask_x)))
+					if(touch_x > mask_x)
 					{
-						if(!((touch_x >= mask_x + mask_width)))
+						if(touch_x < mask_x + mask_width)
 						{
-							if(!((touch_y <= mask_y)))
+							if(touch_y > mask_y)
 							{
-								if(!((touch_y >= mask_y + mask_height)))
+								if(touch_y < mask_y + mask_height)
 								{
 									scale = 1.1f;
 									print("pressed");
@@ -139,13 +139,13 @@ public class rateme_continue_s : MonoBehaviour
 			// Mouse hover and click handling applies only on Windows player and editor builds.
 			if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				if(!((Screen.height - Input.mousePosition.y <= y)))
+				if(Screen.height - Input.mousePosition.y > y)
 				{
-					if(!((Screen.height - Input.mousePosition.y >= y + height)))
+					if(Screen.height - Input.mousePosition.y < y + height)
 					{
-						if(!((Input.mousePosition.x <= x)))
+						if(Input.mousePosition.x > x)
 						{
-							if(!((Input.mousePosition.x >= x + width)))
+							if(Input.mousePosition.x < x + width)
 							{
 								scale = 1.05f;
 								if(Input.GetMouseButton(0))
