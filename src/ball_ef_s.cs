@@ -3,8 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class ball_ef_s : MonoBehaviour {
 	Quaternion rot;
-	public ball_ef_s()
-	{}
 	public void Start() 
 	{
 		rot = transform.rotation;

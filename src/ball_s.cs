@@ -10,8 +10,8 @@ public class ball_s : MonoBehaviour {
 	public GameObject ef2;
     float angle;
     float speed;
-    float dir_x;
-    float dir_y;
+    float dir_x = 1;
+    float dir_y = 1;
     GameObject corner_left;
     GameObject corner_right;
     GameObject corner_top;
@@ -43,11 +43,6 @@ public class ball_s : MonoBehaviour {
 	public GameObject sound_wood2;
 	public GameObject sound_bonus_exp;
 	public GameObject sound_wooden;
-	public ball_s()
-	{
-		dir_x = 1;
-		dir_y = 1;
-	}
 	public void Start() 
     {
 	    // Launch angle is 230 to 310 degrees; since movement subtracts sin*speed*dir_y, angles

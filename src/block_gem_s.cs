@@ -10,8 +10,6 @@ public class block_gem_s : MonoBehaviour {
 	public Texture[] texture;
 	public GameObject sound_gem_break;
 	float mus_enabled;
-	public block_gem_s()
-	{}
 	public void Start() 
 	{
 		// The "music" preference is parsed as a float, so it must hold a number or Start throws;

@@ -8,8 +8,6 @@ public class block_simple_s : MonoBehaviour {
     public GameObject block_ef3;
     public GameObject bonus;
     controller_s controller_s;
-	public block_simple_s()
-	{}
 	public void Start() 
 	{
 		this.controller_s = GameObject.Find("controller").GetComponent("controller_s") as controller_s;

@@ -9,8 +9,8 @@ using UnityEngine;
 	public controller_s controller_s;
 	float angle;
 	float speed;
-	float dir_x;
-	float dir_y;
+	float dir_x=1;
+	float dir_y=1;
 	GameObject corner_left;
 	GameObject corner_right;
 	GameObject corner_top;
@@ -21,11 +21,6 @@ using UnityEngine;
 	int i;
 	float block_x;
 	float block_y;
-
-public bonus1_ball_s(){
-   	dir_x=1;
-   	dir_y=1;
-}
 
 public void Start(){
 	// Launch angle is 230 to 310 degrees; with the minus sign in the movement this gives an upward

@@ -5,11 +5,7 @@ using UnityEngine;
 /// </summary>
 [System.Serializable] public class bonus_create_ef_s : MonoBehaviour{ 
 
-	float alpha;
-
-public bonus_create_ef_s(){
-	alpha=0.7f;
-}
+	float alpha=0.7f;
 
 public void Start (){
 

@@ -8,11 +8,7 @@ using UnityEngine;
 
 	public Texture2D[] bonus_text_image;
 	controller_s controller_s;
-	float alpha;
-
-public bonus_text_s(){
-	alpha=1;
-}
+	float alpha=1;
 
 public void Start (){
 	controller_s = GameObject.Find("controller").GetComponent("controller_s") as controller_s;

@@ -22,7 +22,7 @@ using UnityEngine;
 	[HideInInspector] public float mask_x; //x coord
 	[HideInInspector] public float mask_y; //y coord
 
-	float scale;
+	float scale=1;
 	
 	float test_x;
 	float test_y;
@@ -39,10 +39,6 @@ using UnityEngine;
 	int activate;
 
 	int was_click;
-
-public button_exit_s(){
-	scale=1;
-}
 
 public void Start (){
 	Application.targetFrameRate = 60;

@@ -189,13 +189,4 @@ public class button_pause_s : MonoBehaviour
 	{
 		pause = 0;
 	}
-
-	public virtual void Main()
-	{
-	}
-
-	public button_pause_s()
-	{
-		scale = 1;
-	}
 }

@@ -173,13 +173,4 @@ public class button_play_s : MonoBehaviour
 			GUI.DrawTexture(new Rect(loading_x, loading_y, loading_width, loading_height), loading_text);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
-
-	public button_play_s()
-	{
-		scale = 1;
-	}
 }

@@ -148,13 +148,4 @@ public class button_return_s : MonoBehaviour
 	{
 		Application.LoadLevel("menu_base");
 	}
-
-	public virtual void Main()
-	{
-	}
-
-	public button_return_s()
-	{
-		scale = 1;
-	}
 }

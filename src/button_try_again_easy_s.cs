@@ -38,7 +38,7 @@ public class button_try_again_easy_s : MonoBehaviour
 	[HideInInspector]
 	public float mask_y;
 
-	private float scale;
+	private float scale = 1.0f;
 
 	private float test_x;
 
@@ -67,11 +67,6 @@ public class button_try_again_easy_s : MonoBehaviour
 	private float angle;
 
 	private float mus_enable;
-
-	public button_try_again_easy_s()
-	{
-		scale = 1.0f;
-	}
 
 	/// <summary>
 	/// The easy retry becomes active only after more than 2 losses in a row; otherwise it stays
@@ -236,9 +231,5 @@ public class button_try_again_easy_s : MonoBehaviour
 		{
 			audio.Play();
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

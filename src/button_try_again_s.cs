@@ -37,7 +37,7 @@ public class button_try_again_s : MonoBehaviour
 	[HideInInspector]
 	public float mask_y;
 
-	private float scale;
+	private float scale = 1.0f;
 
 	private float test_x;
 
@@ -58,11 +58,6 @@ public class button_try_again_s : MonoBehaviour
 	private int activate;
 
 	private float alpha;
-
-	public button_try_again_s()
-	{
-		scale = 1.0f;
-	}
 
 	/// <summary>
 	/// Same layout as the easy button, but higher on screen (30% from the top instead of 65%).
@@ -191,9 +186,5 @@ public class button_try_again_s : MonoBehaviour
 	{
 		// A retry reloads the current level; the loss count is left as it is.
 		Application.LoadLevel(Application.loadedLevel);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

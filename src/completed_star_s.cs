@@ -145,12 +145,4 @@ public class completed_star_s : MonoBehaviour
 	{
 		star_count = value;
 	}
-
-	public virtual void Main()
-	{
-	}
-
-	public completed_star_s()
-	{
-	}
 }

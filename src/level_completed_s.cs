@@ -131,13 +131,4 @@ public class level_completed_s : MonoBehaviour
 	{
 		curr_level = value;
 	}
-
-	public virtual void Main()
-	{
-	}
-
-	public level_completed_s()
-	{
-		scale = 0.5f;
-	}
 }

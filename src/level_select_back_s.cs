@@ -24,12 +24,4 @@ public class level_select_back_s : MonoBehaviour
 		GUI.depth = 10;
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), image);
 	}
-
-	public virtual void Main()
-	{
-	}
-
-	public level_select_back_s()
-	{
-	}
 }

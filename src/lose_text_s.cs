@@ -21,7 +21,7 @@ public class lose_text_s : MonoBehaviour
 	[HideInInspector]
 	public float y;
 
-	private float scale;
+	private float scale = 0.7f;
 
 	private float alpha;
 
@@ -36,11 +36,6 @@ public class lose_text_s : MonoBehaviour
 	public GameObject button_try_again_easy;
 
 	private controller_s controller_s;
-
-	public lose_text_s()
-	{
-		scale = 0.7f;
-	}
 
 	public virtual void Start()
 	{
@@ -91,9 +86,5 @@ public class lose_text_s : MonoBehaviour
 		GUI.DrawTexture(new Rect(x,y,width,height),button_image);
 		GUI.color = new Color(1.0f,1.0f,1.0f,black_alpha);
 		GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),black);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

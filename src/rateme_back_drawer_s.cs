@@ -11,10 +11,6 @@ public class rateme_back_drawer_s : MonoBehaviour
 
 	public GUIStyle font2;
 
-	public rateme_back_drawer_s()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// Clears the completion flag so the level picker shows no ad after this prompt.
@@ -33,9 +29,5 @@ public class rateme_back_drawer_s : MonoBehaviour
 		// The same text is drawn twice, offset by 2 pixels with a second style, to give a shadow.
 		GUI.Label(new Rect(2f,Screen.height * 0.2f + 2,Screen.width,Screen.height),"Please, rate the game on\n google market.\n Thank You!",font2);
 		GUI.Label(new Rect(0f,Screen.height * 0.2f,Screen.width,Screen.height),"Please, rate the game on\n google market.\n Thank You!",font);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

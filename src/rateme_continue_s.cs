@@ -37,7 +37,7 @@ public class rateme_continue_s : MonoBehaviour
 	[HideInInspector]
 	public float mask_y;
 
-	private float scale;
+	private float scale = 1.0f;
 
 	private float test_x;
 
@@ -56,11 +56,6 @@ public class rateme_continue_s : MonoBehaviour
 	private float mouse_y;
 
 	private int activate;
-
-	public rateme_continue_s()
-	{
-		scale = 1.0f;
-	}
 
 	public virtual void Start()
 	{
@@ -176,9 +171,5 @@ public class rateme_continue_s : MonoBehaviour
 	{
 		// Continuing returns to the scene named level_select.
 		Application.LoadLevel("level_select");
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -37,7 +37,7 @@ public class rateme_s : MonoBehaviour
 	[HideInInspector]
 	public float mask_y;
 
-	private float scale;
+	private float scale = 1.0f;
 
 	private float test_x;
 
@@ -56,11 +56,6 @@ public class rateme_s : MonoBehaviour
 	private float mouse_y;
 
 	private int activate;
-
-	public rateme_s()
-	{
-		scale = 1.0f;
-	}
 
 	public virtual void Start()
 	{
@@ -176,9 +171,5 @@ public class rateme_s : MonoBehaviour
 	{
 		// A market: URL opens the store app's page for this game.
 		Application.OpenURL("market://details?id=com.velvenix.burningball");
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -5,11 +5,7 @@ using UnityEngine;
 /// </summary>
 [System.Serializable] public class shot_s : MonoBehaviour{ 
 
-	float max_y;
-
-public shot_s (){
-	max_y=100;
-}
+	float max_y=100;
 
 public void Start (){
 
