@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript;
 
 [Serializable]
 public class button_try_again_s : MonoBehaviour

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang;
 
 /// <summary>
 /// Star tally that flies up to three stars into the screen centre, one at a time, with a sound per

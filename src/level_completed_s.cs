@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang;
 
 /// <summary>
 /// Level-complete banner: awards stars from lives lost, fades the screen out, saves progress and

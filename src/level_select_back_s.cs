@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang;
 
 /// <summary>
 /// Full-screen level select background drawn at depth 10, behind lower-depth GUI such as the

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -106,7 +105,7 @@ public class level_selecter_s : MonoBehaviour
 			i = 0;
 			for(; i < total_elements; i++)
 			{
-				PlayerPrefs.SetString(RuntimeServices.op_Addition("star_level",i.ToString()),"0");
+				PlayerPrefs.SetString("star_level" + i.ToString(),"0");
 			}
 		}
 		// Overrides the constructor sizes: each card is one third of the screen wide, so the
@@ -141,7 +140,7 @@ public class level_selecter_s : MonoBehaviour
 			all_image_width[i] = mission_image_width;
 			all_image_height[i] = mission_image_height;
 			scale[i] = 1.0f;
-			all_stars[i] = UnityBuiltins.parseFloat(PlayerPrefs.GetString(RuntimeServices.op_Addition("star_level",i.ToString())));
+			all_stars[i] = UnityBuiltins.parseFloat(PlayerPrefs.GetString("star_level" + i.ToString()));
 		}
 		star_y = selecter_y * 1.15f;
 		pre_miss = current_mission;
@@ -299,7 +298,7 @@ public class level_selecter_s : MonoBehaviour
 			}
 			GUIUtility.ScaleAroundPivot(new Vector2(scale[i],scale[i]),new Vector2(a + mission_image_width / 2,selecter_y + mission_image_height / 2));
 			GUI.DrawTexture(new Rect(a,selecter_y,all_image_width[i],all_image_height[i]),all_mission_image[i]);
-			GUI.Label(new Rect(a,selecter_y,all_image_width[i],all_image_height[i] * 0.9f),RuntimeServices.op_Addition("LEVEL ",(i + 1).ToString()),font);
+			GUI.Label(new Rect(a,selecter_y,all_image_width[i],all_image_height[i] * 0.9f),"LEVEL " + (i + 1).ToString(),font);
 			if(all_stars[i] != 0)
 			{
 				if(all_stars[i] == 1)

@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript;
-using UnityScript.Lang;
 
 [Serializable]
 public class lose_text_s : MonoBehaviour
@@ -46,7 +43,7 @@ public class lose_text_s : MonoBehaviour
 		controller_s = GameObject.Find("controller").GetComponent("controller_s") as controller_s;
 		// Compares an int with an empty string as a fallback for a missing key. Each time this
 		// screen starts, it adds one to the loss streak that the easy retry reads.
-		if(RuntimeServices.EqualityOperator(PlayerPrefs.GetInt("lose_count"),string.Empty))
+		if(Equals(PlayerPrefs.GetInt("lose_count"),string.Empty))
 		{
 			PlayerPrefs.SetInt("lose_count",0);
 		}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript;
 
 [Serializable]
 public class rateme_continue_s : MonoBehaviour
