@@ -59,13 +59,13 @@ public class button_pause_s : MonoBehaviour
 		// the hit area evenly around the centre.
 		if (mask_width != width)
 		{
-			float a = mask_width - width;
-			mask_x -= a / 2;
+			float difference = mask_width - width;
+			mask_x -= difference / 2;
 		}
 		if (mask_height != height)
 		{
-			float b = mask_height - height;
-			mask_y -= b / 2;
+			float difference = mask_height - height;
+			mask_y -= difference / 2;
 		}
 		this.controller_s = GameObject.Find("controller").GetComponent("controller_s") as controller_s;
 	}

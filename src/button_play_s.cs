@@ -67,13 +67,13 @@ public class button_play_s : MonoBehaviour
 		mask_y = y;
 		if (mask_width != width)
 		{
-			float a = mask_width - width;
-			mask_x -= a / 2;
+			float difference = mask_width - width;
+			mask_x -= difference / 2;
 		}
 		if (mask_height != height)
 		{
-			float b = mask_height - height;
-			mask_y -= b / 2;
+			float difference = mask_height - height;
+			mask_y -= difference / 2;
 		}
 		// An empty level_clear means first launch; seeding "0" keeps the parse below from reading
 		// an empty string.
@@ -152,13 +152,13 @@ public class button_play_s : MonoBehaviour
 
 	public virtual void press()
 	{
-		level_selecter_s a = (GameObject.Find("level_selecter").GetComponent("level_selecter_s") as level_selecter_s);
+		level_selecter_s level_selecter = GameObject.Find("level_selecter").GetComponent("level_selecter_s") as level_selecter_s;
 		// Missions above the saved level_clear stay locked; level_clear is read only at Start, so
 		// it does not change while this scene runs.
-		if (!(level_clear < a.current_mission))
+		if (!(level_clear < level_selecter.current_mission))
 		{
 			loading = 1;
-			Application.LoadLevel("scene" + a.current_mission.ToString());
+			Application.LoadLevel("scene" + level_selecter.current_mission.ToString());
 		}
 	}
 

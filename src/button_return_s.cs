@@ -50,13 +50,13 @@ public class button_return_s : MonoBehaviour
 		mask_y = y;
 		if (mask_width != width)
 		{
-			float a = mask_width - width;
-			mask_x -= a / 2;
+			float difference = mask_width - width;
+			mask_x -= difference / 2;
 		}
 		if (mask_height != height)
 		{
-			float b = mask_height - height;
-			mask_y -= b / 2;
+			float difference = mask_height - height;
+			mask_y -= difference / 2;
 		}
 	}
 

@@ -94,11 +94,11 @@ public class level_completed_s : MonoBehaviour
 			// curr_level comes only from set_level; without that call the stars are stored under
 			// level 0.
 			PlayerPrefs.SetString("star_level" + curr_level.ToString(), star_count.ToString());
-			float a = UnityBuiltins.parseFloat(PlayerPrefs.GetString("level_clear"));
+			float level_clear = UnityBuiltins.parseFloat(PlayerPrefs.GetString("level_clear"));
 			PlayerPrefs.SetString("last_completed", next_level.ToString());
 			// Unlocked progress only ever grows; replaying an earlier level does not lower
 			// level_clear.
-			if (!(next_level <= a))
+			if (!(next_level <= level_clear))
 			{
 				PlayerPrefs.SetString("level_clear", next_level.ToString());
 			}

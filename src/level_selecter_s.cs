@@ -102,8 +102,7 @@ public class level_selecter_s : MonoBehaviour
 		// later parseFloat calls read these strings.
 		if(PlayerPrefs.GetString("star_level0") == string.Empty)
 		{
-			i = 0;
-			for(; i < total_elements; i++)
+			for(i = 0; i < total_elements; i++)
 			{
 				PlayerPrefs.SetString("star_level" + i.ToString(),"0");
 			}
@@ -134,8 +133,7 @@ public class level_selecter_s : MonoBehaviour
 		// Example: width 900 gives cards 300 wide; mission 2 gives 300 - 600 = -300.
 		start_x -= current_mission * mission_image_width;
 		drawed_x = start_x;
-		i = 0;
-		for(; i < all_mission_image.Length; i++)
+		for(i = 0; i < all_mission_image.Length; i++)
 		{
 			all_image_width[i] = mission_image_width;
 			all_image_height[i] = mission_image_height;
@@ -171,37 +169,32 @@ public class level_selecter_s : MonoBehaviour
 		{
 			current_mission++;
 		}
-		Touch ua;
-		int a = 0;
-		Touch[] b = Input.touches;
-		int c = ((Array)b).Length;
-		for(; a < c; a++)
+		foreach(Touch touch in Input.touches)
 		{
 			// Touches in the bottom seventh of the screen are ignored for swiping.
-			if(b[a].position.y > Screen.height / 7)
+			if(touch.position.y > Screen.height / 7)
 			{
-				ua = b[a];
-				if(ua.phase == TouchPhase.Began)
+				if(touch.phase == TouchPhase.Began)
 				{
-					touch_x = ua.position.x;
+					touch_x = touch.position.x;
 				}
 				// A touch_x of 0 means the swipe has already moved one card. Each gesture then
 				// moves at most one card until the slide finishes and touch_x is re-armed.
-				if(ua.phase == TouchPhase.Moved && touch_x != 0)
+				if(touch.phase == TouchPhase.Moved && touch_x != 0)
 				{
-					if(touch_x < ua.position.x)
+					if(touch_x < touch.position.x)
 					{
 						// A drag of more than 10 pixels to the right moves back one level, and a
 						// drag to the left moves forward one.
-						if(ua.position.x - touch_x > 10 && current_mission > 0)
+						if(touch.position.x - touch_x > 10 && current_mission > 0)
 						{
 							current_mission--;
 							touch_x = 0f;
 						}
 					}
-					if(touch_x > ua.position.x)
+					if(touch_x > touch.position.x)
 					{
-						if(touch_x - ua.position.x > 10 && current_mission < all_mission_image.Length - 1)
+						if(touch_x - touch.position.x > 10 && current_mission < all_mission_image.Length - 1)
 						{
 							current_mission++;
 							touch_x = 0f;
@@ -212,12 +205,6 @@ public class level_selecter_s : MonoBehaviour
 		}
 		start_x = Screen.width / 2 - mission_image_width / 2;
 		start_x -= current_mission * mission_image_width;
-		UnityEngine.Touch vb;
-		int d;
-		UnityEngine.Touch[] e;
-		int f;
-		UnityEngine.Touch[] g;
-		int h;
 		// Slides drawed_x toward start_x by 25.3 pixels per frame, snapping to it when it passes.
 		if(drawed_x < start_x)
 		{
@@ -227,13 +214,9 @@ public class level_selecter_s : MonoBehaviour
 				// When the strip lands, the finger's current x becomes the new swipe origin, so a
 				// held finger can swipe again.
 				drawed_x = start_x;
-				d = 0;
-				e = Input.touches;
-				f = ((UnityEngine.Touch[])e).Length;
-				for(; d < f; d++)
+				foreach(Touch touch in Input.touches)
 				{
-					vb = e[d];
-					touch_x = vb.position.x;
+					touch_x = touch.position.x;
 				}
 			}
 		}
@@ -243,13 +226,9 @@ public class level_selecter_s : MonoBehaviour
 			if(drawed_x < start_x)
 			{
 				drawed_x = start_x;
-				UnityEngine.Touch wb;
-				g = Input.touches;
-				h = ((UnityEngine.Touch[])g).Length;
-				for(int j = 0; j < h; j++)
+				foreach(Touch touch in Input.touches)
 				{
-					wb = g[j];
-					touch_x = wb.position.x;
+					touch_x = touch.position.x;
 				}
 			}
 		}
@@ -282,7 +261,7 @@ public class level_selecter_s : MonoBehaviour
 		i = 0;
 		while(i < all_mission_image.Length)
 		{
-			float a = drawed_x + i * mission_image_width;
+			float mission_x = drawed_x + i * mission_image_width;
 			if(i == current_mission)
 			{
 				// The selected card grows to about 1.1 and the others shrink to about 0.9, by 0.01
@@ -296,29 +275,29 @@ public class level_selecter_s : MonoBehaviour
 			{
 				scale[i] -= 0.01f;
 			}
-			GUIUtility.ScaleAroundPivot(new Vector2(scale[i],scale[i]),new Vector2(a + mission_image_width / 2,selecter_y + mission_image_height / 2));
-			GUI.DrawTexture(new Rect(a,selecter_y,all_image_width[i],all_image_height[i]),all_mission_image[i]);
-			GUI.Label(new Rect(a,selecter_y,all_image_width[i],all_image_height[i] * 0.9f),"LEVEL " + (i + 1).ToString(),font);
+			GUIUtility.ScaleAroundPivot(new Vector2(scale[i],scale[i]),new Vector2(mission_x + mission_image_width / 2,selecter_y + mission_image_height / 2));
+			GUI.DrawTexture(new Rect(mission_x,selecter_y,all_image_width[i],all_image_height[i]),all_mission_image[i]);
+			GUI.Label(new Rect(mission_x,selecter_y,all_image_width[i],all_image_height[i] * 0.9f),"LEVEL " + (i + 1).ToString(),font);
 			if(all_stars[i] != 0)
 			{
 				if(all_stars[i] == 1)
 				{
-					GUI.DrawTexture(new Rect(a + all_image_width[i] * 0.18f,star_y,all_image_width[i] * 0.67f,all_image_height[i] / 5),star_1);
+					GUI.DrawTexture(new Rect(mission_x + all_image_width[i] * 0.18f,star_y,all_image_width[i] * 0.67f,all_image_height[i] / 5),star_1);
 				}
 				if(all_stars[i] == 2)
 				{
-					GUI.DrawTexture(new Rect(a + all_image_width[i] * 0.18f,star_y,all_image_width[i] * 0.67f,all_image_height[i] / 5),star_2);
+					GUI.DrawTexture(new Rect(mission_x + all_image_width[i] * 0.18f,star_y,all_image_width[i] * 0.67f,all_image_height[i] / 5),star_2);
 				}
 				if(all_stars[i] == 3)
 				{
-					GUI.DrawTexture(new Rect(a + all_image_width[i] * 0.18f,star_y,all_image_width[i] * 0.67f,all_image_height[i] / 5),star_3);
+					GUI.DrawTexture(new Rect(mission_x + all_image_width[i] * 0.18f,star_y,all_image_width[i] * 0.67f,all_image_height[i] / 5),star_3);
 				}
 			}
 			// Levels above level_clear get a lock icon; level_clear itself is still playable.
 			if(!(UnityBuiltins.parseFloat(now_clear) >= i))
 			{
 				GUI.DrawTexture(new Rect(
-					a + mission_image_width / 2 - blocked_width / 2,
+					mission_x + mission_image_width / 2 - blocked_width / 2,
 					selecter_y + mission_image_height / 2 - blocked_height,blocked_width,blocked_width),blocked);
 			}
 			// ScaleAroundPivot changes GUI.matrix, so it must be reset before each card or the

@@ -68,13 +68,13 @@ public class rateme_continue_s : MonoBehaviour
 		mask_y = y;
 		if(mask_width != width)
 		{
-			float a = mask_width - width;
-			mask_x -= a / 2;
+			float difference = mask_width - width;
+			mask_x -= difference / 2;
 		}
 		if(mask_height != height)
 		{
-			float b = mask_height - height;
-			mask_y -= b / 2;
+			float difference = mask_height - height;
+			mask_y -= difference / 2;
 		}
 	}
 
@@ -105,8 +105,7 @@ public class rateme_continue_s : MonoBehaviour
 			}
 			if(activate == 1)
 			{
-				i = 0;
-				for(; i < Input.touchCount; i++)
+				for(i = 0; i < Input.touchCount; i++)
 				{
 					touch_x = Input.GetTouch(i).position.x;
 					touch_y = Screen.height - Input.GetTouch(i).position.y;

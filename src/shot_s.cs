@@ -40,8 +40,8 @@ public void set_top (float value){
 /// <summary>
 /// Must be called before the first collision check, or all_blocks is null.
 /// </summary>
-public void set_block_array (GameObject [] value2){
-	all_blocks=value2;
+public void set_block_array (GameObject [] value){
+	all_blocks=value;
 }
 
 public void shot_coll (){
