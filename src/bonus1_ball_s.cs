@@ -43,14 +43,13 @@ public void Start(){
 public void FixedUpdate(){
 
 Vector3 pos = transform.position;
-// 0.0174532925 converts degrees to radians. Position is subtracted, so dir_x or dir_y of -1 flips
-// that axis.
-pos.x=pos.x-(Mathf.Cos(angle*0.0174532925f)*speed*dir_x);
+// Position is subtracted, so dir_x or dir_y of -1 flips that axis.
+pos.x=pos.x-(Mathf.Cos(angle*Mathf.Deg2Rad)*speed*dir_x);
 transform.position = pos;
 // X and Y move and are tested separately so a block hit reverses only the axis that collided.
 verefy_on_x();
 pos = transform.position;
-pos.y=pos.y-(Mathf.Sin(angle*0.0174532925f)*speed*dir_y);
+pos.y=pos.y-(Mathf.Sin(angle*Mathf.Deg2Rad)*speed*dir_y);
 transform.position = pos;
 verefy_on_y();
 
@@ -95,7 +94,7 @@ public void verefy_on_x (){
 			// After reversing, the ball steps back one move so it leaves the wall before the next
 			// test.
 			Vector3 pos = transform.position;
-			pos.x=pos.x-(Mathf.Cos(angle*0.0174532925f)*speed*dir_x);
+			pos.x=pos.x-(Mathf.Cos(angle*Mathf.Deg2Rad)*speed*dir_x);
 			transform.position = pos;
 		}
 
@@ -103,7 +102,7 @@ public void verefy_on_x (){
 			if(dir_x==1)dir_x=-1;
 			else dir_x=1;		
 			Vector3 pos = transform.position;
-			pos.x=pos.x-(Mathf.Cos(angle*0.0174532925f)*speed*dir_x);
+			pos.x=pos.x-(Mathf.Cos(angle*Mathf.Deg2Rad)*speed*dir_x);
 			transform.position = pos;
 		}
 }
@@ -127,8 +126,8 @@ public void coll_with_block(string x_or_y){
 			// 0.4 for gems, 0.5 by 0.3 for wood.
 			if(all_blocks[i].name=="block1" || all_blocks[i].name=="block1_2" || all_blocks[i].name=="block1_3" ) if(block_x<0.3f && block_y<0.15f){
 
-				if(x_or_y=="x"){if(dir_x==1)dir_x=-1;else dir_x=1;Vector3 p=transform.position;p.x=p.x-(Mathf.Cos(angle*0.0174532925f)*speed*dir_x);transform.position=p;}
-				else{		   if(dir_y==1)dir_y=-1;else dir_y=1;Vector3 p=transform.position;p.y=p.y-(Mathf.Sin(angle*0.0174532925f)*speed*dir_y);transform.position=p;}
+				if(x_or_y=="x"){if(dir_x==1)dir_x=-1;else dir_x=1;Vector3 p=transform.position;p.x=p.x-(Mathf.Cos(angle*Mathf.Deg2Rad)*speed*dir_x);transform.position=p;}
+				else{		   if(dir_y==1)dir_y=-1;else dir_y=1;Vector3 p=transform.position;p.y=p.y-(Mathf.Sin(angle*Mathf.Deg2Rad)*speed*dir_y);transform.position=p;}
 
 				// There is no break, so one step can hit and reverse on several blocks.
 				all_blocks[i].SendMessage("hp_down",1);	
@@ -136,16 +135,16 @@ public void coll_with_block(string x_or_y){
 
 			if(all_blocks[i].name=="block_gem" || all_blocks[i].name=="block_gem2" || all_blocks[i].name=="block_gem3" ) if(block_x<0.4f && block_y<0.4f){
 
-				if(x_or_y=="x"){if(dir_x==1)dir_x=-1;else dir_x=1;Vector3 p=transform.position;p.x=p.x-(Mathf.Cos(angle*0.0174532925f)*speed*dir_x);transform.position=p;}
-				else{		   if(dir_y==1)dir_y=-1;else dir_y=1;Vector3 p=transform.position;p.y=p.y-(Mathf.Sin(angle*0.0174532925f)*speed*dir_y);transform.position=p;}
+				if(x_or_y=="x"){if(dir_x==1)dir_x=-1;else dir_x=1;Vector3 p=transform.position;p.x=p.x-(Mathf.Cos(angle*Mathf.Deg2Rad)*speed*dir_x);transform.position=p;}
+				else{		   if(dir_y==1)dir_y=-1;else dir_y=1;Vector3 p=transform.position;p.y=p.y-(Mathf.Sin(angle*Mathf.Deg2Rad)*speed*dir_y);transform.position=p;}
 
 				all_blocks[i].SendMessage("hp_down",1);	
 
 			}
 
 			if(all_blocks[i].name=="wooden_block") if(block_x<0.5f && block_y<0.3f){
-				if(x_or_y=="x"){if(dir_x==1)dir_x=-1;else dir_x=1;Vector3 p=transform.position;p.x=p.x-(Mathf.Cos(angle*0.0174532925f)*speed*dir_x);transform.position=p;}
-				else{		   if(dir_y==1)dir_y=-1;else dir_y=1;Vector3 p=transform.position;p.y=p.y-(Mathf.Sin(angle*0.0174532925f)*speed*dir_y);transform.position=p;}
+				if(x_or_y=="x"){if(dir_x==1)dir_x=-1;else dir_x=1;Vector3 p=transform.position;p.x=p.x-(Mathf.Cos(angle*Mathf.Deg2Rad)*speed*dir_x);transform.position=p;}
+				else{		   if(dir_y==1)dir_y=-1;else dir_y=1;Vector3 p=transform.position;p.y=p.y-(Mathf.Sin(angle*Mathf.Deg2Rad)*speed*dir_y);transform.position=p;}
 				all_blocks[i].SendMessage("hp_down",1);	
 			}
 }

@@ -126,6 +126,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)System.Math.PI;
+		public const float Deg2Rad = PI * 2 / 360;
 
 		public static float Abs(float f)
 		{
