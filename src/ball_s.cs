@@ -99,7 +99,7 @@ public class ball_s : MonoBehaviour {
 			verefy_on_y();
 
 		    if (transform.position.y > corner_top.transform.position.y){
-		    	if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_wood.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+		    	if (mus_enabled == 1) Destroy(Instantiate(sound_wood, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 		        dir_y = -1;
 		    }
 		    
@@ -118,7 +118,7 @@ public class ball_s : MonoBehaviour {
 		        
 		    //if ball at hole
 		    if (transform.position.y < -3){
-		        UnityEngine.Object.Destroy(this.gameObject);
+		        Destroy(this.gameObject);
 		        
 		        GameObject.Find("platform").SendMessage("destruct");
 		    }
@@ -134,7 +134,7 @@ public class ball_s : MonoBehaviour {
 					        dir_y = 1;
 					        dir_x = -1;
 					        if (mus_enabled == 1 && speed > 0)
-								UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_wood.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+								Destroy(Instantiate(sound_wood, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 					        // Bounce angle grows with distance from the paddle centre: 0.3 to the
 					        // right gives 300 degrees, 0.3 to the left gives 240.
 					        if (transform.position.x > platform.transform.position.x)
@@ -149,14 +149,14 @@ public class ball_s : MonoBehaviour {
 				        	dir_y = 1;
 					        dir_x = -1;
 					        if (mus_enabled == 1 && speed > 0)
-								UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_wood.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+								Destroy(Instantiate(sound_wood, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 					        if (transform.position.x > platform.transform.position.x)
 					            angle = 270+coord_in_platform*100;
 					        else angle = 270-coord_in_platform*100;
 					    }
 					    else{
 					    	if (mus_enabled == 1 && speed > 0)
-								UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_wood.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+								Destroy(Instantiate(sound_wood, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 					        dir_y = 1;
 					    }
 						}
@@ -209,12 +209,12 @@ public class ball_s : MonoBehaviour {
 						bonus5_time = 0;
 						controller_s.bonus_index = 0;
 						controller_s.bonus_time = 0;
-						UnityEngine.Object.Instantiate(bonus_bomb_exp.gameObject, this.transform.position + new Vector3(0, 0, -0.5f), Quaternion.Euler(0, 0, 0));
+						Instantiate(bonus_bomb_exp, this.transform.position + new Vector3(0, 0, -0.5f), Quaternion.Euler(0, 0, 0));
             			controller_s.quake = 0.2f;
 						bomb_exp();
 						// After the blast the ball is sent upward.
 						dir_y = 1;
-						if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_bonus_exp.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 3);
+						if (mus_enabled == 1) Destroy(Instantiate(sound_bonus_exp, Vector3.zero, Quaternion.Euler(0, 0, 0)), 3);
 					}
 			}
 			else{
@@ -254,7 +254,7 @@ public class ball_s : MonoBehaviour {
 	        }
 	    }
 	    if (transform.position.x > corner_right.transform.position.x){
-	    	if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_wood.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+	    	if (mus_enabled == 1) Destroy(Instantiate(sound_wood, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 	        if (dir_x == 1) dir_x = -1;
 	        else dir_x = 1;
 	        
@@ -266,7 +266,7 @@ public class ball_s : MonoBehaviour {
 			this.transform.position = pos;
 	    }
 	    if (transform.position.x < corner_left.transform.position.x){
-	    	if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_wood.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+	    	if (mus_enabled == 1) Destroy(Instantiate(sound_wood, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 	        if (dir_x == 1) dir_x = -1;
 	        else dir_x = 1;
 	        
@@ -296,7 +296,7 @@ public class ball_s : MonoBehaviour {
 	    // are ignored.
 	    if (all_blocks[i].name == "block1" || all_blocks[i].name == "block1_2" || all_blocks[i].name == "block1_3"){
 	        if (block_x < 0.38f*bonus2_add && block_y < 0.17f*bonus2_add){
-	        	if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_block_exp.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+	        	if (mus_enabled == 1) Destroy(Instantiate(sound_block_exp, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 		        if (x_or_y == "x"){
 			        if (dir_x == 1) dir_x = -1;
 			        else dir_x = 1;
@@ -323,7 +323,7 @@ public class ball_s : MonoBehaviour {
 	    }
 	    if (all_blocks[i].name == "block_gem" || all_blocks[i].name == "block_gem2" || all_blocks[i].name == "block_gem3"){
 	        if (block_x < 0.4f*bonus2_add && block_y < 0.4f*bonus2_add){
-	        	if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_gem.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+	        	if (mus_enabled == 1) Destroy(Instantiate(sound_gem, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 		        if (x_or_y == "x"){
 			        if (dir_x == 1) dir_x = -1;
 			        else dir_x = 1;
@@ -348,7 +348,7 @@ public class ball_s : MonoBehaviour {
 	    }
 	    if (all_blocks[i].name == "wooden_block"){
 	        if (block_x < 0.6f*bonus2_add && block_y < 0.3f*bonus2_add){
-	        	if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_wooden.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+	        	if (mus_enabled == 1) Destroy(Instantiate(sound_wooden, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 		        if (x_or_y == "x"){
 			        if (dir_x == 1) dir_x = -1;
 			        else dir_x = 1;
@@ -374,7 +374,7 @@ public class ball_s : MonoBehaviour {
 	    // Barriers bounce the ball but take no damage.
 	    if (all_blocks[i].name == "barrier"){
 	        if (block_x < 0.85f && block_y < 0.3f){
-	        	if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_wood.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+	        	if (mus_enabled == 1) Destroy(Instantiate(sound_wood, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
 		        if (x_or_y == "x"){
 			        if (dir_x == 1) dir_x = -1;
 			        else dir_x = 1;

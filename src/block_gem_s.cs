@@ -23,20 +23,20 @@ public class block_gem_s : MonoBehaviour {
 		// Destruction waits for the next physics step, so a block hit twice in one frame plays the
 		// break effect once per hit that leaves hp at or below 0.
 		if (hp <= 0)
-			UnityEngine.Object.Destroy(this.gameObject);
+			Destroy(this.gameObject);
 	}
 	public void hp_down(int value) 
 	{
 		hp -= value;
 		if (hp > 0){
-			UnityEngine.Object.Instantiate(gem_ef1.gameObject, this.transform.position + new Vector3(0, 0, -0.5f), Quaternion.Euler(0, 0, 0));
+			Instantiate(gem_ef1, this.transform.position + new Vector3(0, 0, -0.5f), Quaternion.Euler(0, 0, 0));
 			// Health left picks the crack texture, so texture needs at least hp-1 entries; with hp
 			// 3 after a hit of 1, hp is 2 and texture[1] is shown.
 			glass.renderer.material.mainTexture = texture[hp-1];
 		}
 		else{
-			if (mus_enabled == 1) UnityEngine.Object.Destroy((GameObject) UnityEngine.Object.Instantiate(sound_gem_break.gameObject, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
-			UnityEngine.Object.Instantiate(gem_ef2.gameObject, this.transform.position + new Vector3(0, 0, -0.5f), Quaternion.Euler(0, 0, 0));
+			if (mus_enabled == 1) Destroy(Instantiate(sound_gem_break, Vector3.zero, Quaternion.Euler(0, 0, 0)), 1);
+			Instantiate(gem_ef2, this.transform.position + new Vector3(0, 0, -0.5f), Quaternion.Euler(0, 0, 0));
 		}
 	}
 }

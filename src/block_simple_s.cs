@@ -18,18 +18,18 @@ public class block_simple_s : MonoBehaviour {
 		// has put hp at or below 0.
 		if (this.hp <= 0){
 			if (gameObject.name == "block1")
-				UnityEngine.Object.Instantiate(block_ef1.gameObject, transform.position, Quaternion.Euler(0, 0, 0));
+				Instantiate(block_ef1, transform.position, Quaternion.Euler(0, 0, 0));
 			if (gameObject.name == "block1_2")
-				UnityEngine.Object.Instantiate(block_ef2.gameObject, transform.position, Quaternion.Euler(0, 0, 0));
+				Instantiate(block_ef2, transform.position, Quaternion.Euler(0, 0, 0));
 			if (gameObject.name == "block1_3")
-				UnityEngine.Object.Instantiate(block_ef3.gameObject, transform.position, Quaternion.Euler(0, 0, 0));
+				Instantiate(block_ef3, transform.position, Quaternion.Euler(0, 0, 0));
 			// A bonus drops only after bonus_rel passes 1200, and the counter is reset so the next
 			// drop waits again.
 			if (this.controller_s.bonus_rel > 1200){
 				this.controller_s.bonus_rel = 0;
-				UnityEngine.Object.Instantiate(bonus.gameObject, transform.position, bonus.transform.rotation);
+				Instantiate(bonus, transform.position, bonus.transform.rotation);
 			}
-	        UnityEngine.Object.Destroy(gameObject);
+	        Destroy(gameObject);
 		}
 	}
 	/// <summary>

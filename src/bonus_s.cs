@@ -43,7 +43,7 @@ public void FixedUpdate (){
 
 		if(GameObject.Find("ball(Clone)")!=null)GameObject.Find("ball(Clone)").SendMessage("low_speed2");
 		// The music setting is stored as a string; only "1" parses to 1 and plays the sound.
-		if(mus_enabled==1)Destroy((GameObject)Instantiate(sound_bonus,Vector3.zero,Quaternion.Euler(0,0,0)),4);
+		if(mus_enabled==1)Destroy(Instantiate(sound_bonus,Vector3.zero,Quaternion.Euler(0,0,0)),4);
 
 		((GameObject)Instantiate(bonus_create_ef,platform.transform.position,bonus_create_ef.transform.rotation)).transform.parent=platform.transform;
 		Instantiate(bonus_text,platform.transform.position,bonus_text.transform.rotation);

@@ -239,7 +239,7 @@ public class level_selecter_s : MonoBehaviour
 			pre_miss = current_mission;
 			if(mus_enable == 1.0f)
 			{
-				UnityEngine.Object.Destroy(((GameObject)UnityEngine.Object.Instantiate(sound_selecter,transform.position,Quaternion.Euler(0f,0f,0f))),2f);
+				Destroy(Instantiate(sound_selecter,transform.position,Quaternion.Euler(0f,0f,0f)),2f);
 			}
 		}
 	}

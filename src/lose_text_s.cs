@@ -56,7 +56,7 @@ public class lose_text_s : MonoBehaviour
 		// barrier_count.
 		if(GameObject.FindGameObjectsWithTag("tag_block").Length == controller_s.barrier_count)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		alpha += 0.01f;
 		if(scale < 1.0f)
@@ -71,8 +71,8 @@ public class lose_text_s : MonoBehaviour
 		}
 		if(step == 100)
 		{
-			UnityEngine.Object.Instantiate(button_try_again,Vector3.zero,Quaternion.Euler(0f,0f,0f));
-			UnityEngine.Object.Instantiate(button_try_again_easy,Vector3.zero,Quaternion.Euler(0f,0f,0f));
+			Instantiate(button_try_again,Vector3.zero,Quaternion.Euler(0f,0f,0f));
+			Instantiate(button_try_again_easy,Vector3.zero,Quaternion.Euler(0f,0f,0f));
 		}
 	}
 
