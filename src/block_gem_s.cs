@@ -30,7 +30,7 @@ public class block_gem_s : MonoBehaviour {
 		hp -= value;
 		if (hp > 0){
 			Instantiate(gem_ef1, this.transform.position + new Vector3(0, 0, -0.5f), Quaternion.Euler(0, 0, 0));
-			// Health left picks the crack texture, so texture needs at least hp-1 entries; with hp
+			// Health left picks the crack texture, so texture needs at least hp entries; with hp
 			// 3 after a hit of 1, hp is 2 and texture[1] is shown.
 			glass.renderer.material.mainTexture = texture[hp-1];
 		}

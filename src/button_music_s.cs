@@ -84,10 +84,10 @@ public class button_music_s : MonoBehaviour
 		{
 		// The stored string is parsed as a float and truncated, so "1" gives 1 and "0" gives 0; a
 		// non-numeric value would throw.
-		value= (int) System.Single.Parse(PlayerPrefs.GetString("music"));	
+		value= (int) float.Parse(PlayerPrefs.GetString("music"));	
 		}
 
-		if(System.Single.Parse(PlayerPrefs.GetString("music"))==1)
+		if(float.Parse(PlayerPrefs.GetString("music"))==1)
 		{
 			audio.clip=mus1;
 			audio.Play();

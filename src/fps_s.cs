@@ -29,7 +29,7 @@ private float curr_fps;
         this.accum += Time.timeScale/Time.deltaTime;
         ++this.frames;
 
-        // Interval ended - update fps numsber
+        // Interval ended - update fps number
         if (this.timeleft <= 0.0)
         {
 			this.curr_fps = this.accum/this.frames;

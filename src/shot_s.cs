@@ -53,7 +53,7 @@ public void shot_coll (){
 				block_y = Mathf.Abs(all_blocks[i].transform.position.y - transform.position.y);
 
 			if(all_blocks[i].name=="block1" || all_blocks[i].name=="block1_2" || all_blocks[i].name=="block1_3" ) if(block_x<0.35f && block_y<0.15f){
-				// Passing 0.5 to hp_down, which takes an int parameter.
+				// Simple blocks take float damage, so a shot takes half a point off them.
 				all_blocks[i].SendMessage("hp_down",0.5f);
 				Destroy(gameObject);
 				// break stops the loop after the shot is destroyed, so one shot damages only one
